@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Dbs.History.Sms
+{
+    internal interface IDelete
+    {
+        void Failed(string error);
+        void Success();
+    }
+
+    internal interface IGet
+    {
+        void Failed(object systemReference, object clientReference, string error);
+        void Success(object systemReference, object clientReference, List<Record> historyRecords);
+    }
+
+    internal interface IInsert
+    {
+        void Failed(object systemReference, object clientReference, string error);
+        void Success(object systemReference, object clientReference, int smsId);
+    }
+
+    internal interface IUpdate
+    {
+        void Failed(object systemReference, object clientReference, string error);
+        void Success(object systemReference, object clientReference);
+    }
+}

@@ -1,0 +1,113 @@
+using WelbeTix.Code;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Xml.Linq;
+
+namespace WelbeTix.Controls
+{
+    public sealed partial class VersionChangesControl : UserControl
+    {
+        public delegate void CloseClickHandler(object sender, RoutedEventArgs e);
+        public event CloseClickHandler CloseClick;
+        public VersionInfo1 versionChanges = new VersionInfo1();
+
+        public VersionChangesControl()
+        {
+            this.InitializeComponent();
+        }
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            Refresh();
+            VersionInfo.IsChecked = Settings.ShowVersionInfoOnStartUp;
+        }
+        private async void Refresh()
+        {
+            bool OkButton = false;
+            versionChanges.Releases = new List<Release>();
+            string versionInfoString = null;
+            while (true)
+            {
+                _LoadingControls.Visibility = Microsoft.UI.Xaml.Visibility.Visible;
+                try
+                {
+                    using var httpClient = new HttpClient();
+
+                    var response = await httpClient.GetAsync($"http://client.{vsn.ng.ApplicationName}.com/VersionInfo");
+
+                    _LoadingControls.Visibility = Microsoft.UI.Xaml.Visibility.Collapsed;
+
+                    response.EnsureSuccessStatusCode();
+
+                    versionInfoString = await response.Content.ReadAsStringAsync();
+                }
+                catch (Exception ex)
+                {
+                    ContentDialog ErrorMsgDlg = new ContentDialog
+                    {
+                        Title = "Unable to get version info",
+                        Content = ex.Message,
+                        PrimaryButtonText = "OK",
+                        SecondaryButtonText = "Retry"
+                    };
+                    ErrorMsgDlg.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+                    {
+                        OkButton = true;
+                    };
+                    ErrorMsgDlg.SecondaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+                    {
+                        OkButton = false;
+                    };
+                    ErrorMsgDlg.XamlRoot = App.m_window.Content.XamlRoot;
+                    if (ErrorMsgDlg != null && Visibility == Microsoft.UI.Xaml.Visibility.Visible)
+                    {
+                        var result = await ErrorMsgDlg.ShowAsync();
+                    }
+                    if (OkButton)
+                    {
+                        CloseClick(this, null);
+                        break;
+                    }
+                    continue;
+                }
+                XElement tree = XElement.Parse(versionInfoString);
+                foreach (XElement r in tree.Elements())
+                {
+                    if (r.Name == "DisclaimerText")
+                    {
+                        versionChanges.General = r.Value;
+                        continue;
+                    }
+                    foreach (XElement releaseItem in r.Elements())
+                    {
+                        Release release = new Release();
+                        release.ReleaseItems = new List<ReleaseItem>();
+
+                        foreach (XElement releaseTag in releaseItem.Elements())
+                        {
+                            if (releaseTag.Name == "Version")
+                            {
+                                release.Version = releaseTag.Value;
+                                continue;
+                            }
+                            ReleaseItem ri = new ReleaseItem();
+                            ri.Type = releaseTag.Name.ToString();
+                            ri.Value = releaseTag.Value;
+                            release.ReleaseItems.Add(ri);
+                        }
+                        versionChanges.Releases.Add(release);
+                    }
+                }
+                break;
+            }
+            DataContext = versionChanges;
+        }
+
+        private void VersionInfo_Checked(object sender, RoutedEventArgs e)
+        {
+            Settings.ShowVersionInfoOnStartUp = (bool)VersionInfo.IsChecked;
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using WelbeTix.Common;
+using WelbeTix.Const;
+using WelbeTix.Controls;
+using WelbeTix.Controls.Dialer;
+using WelbeTix.Contracts;
+using WelbeTix.Model;
+using WelbeTix.PhoneNumberUtilities;
+using System;
+using Windows.Foundation;
+using Windows.System;
+using Microsoft.UI.Input;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Controls.Primitives;
+using Microsoft.UI.Xaml.Media;
+using Vsn.Ng.LogTrace;
+using Microsoft.UI.Xaml.Input;
+
+namespace WelbeTix.Pages
+{
+    public sealed partial class AudioPage : LayoutAwarePage
+    {
+        private bool NavigationFromMouseButtonClick;
+
+        public AudioPage()
+        {
+            InitializeComponent();
+        }
+
+        private void pageRoot_Loaded(object sender, RoutedEventArgs e)
+        {
+            Frame.Navigating += Frame_Navigating;
+        }
+
+        private void pageRoot_Unloaded(object sender, RoutedEventArgs e)
+        {
+            lock (vsn.ng.synchronization())
+            {
+                Frame.Navigating -= Frame_Navigating;
+            }
+        }
+
+        private void Grid_PointerWheelChanged(object sender, PointerRoutedEventArgs e)
+        {
+            lock (vsn.ng.synchronization())
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    PointerPoint currentPoint = e.GetCurrentPoint(null);
+                    int wheelDelta = currentPoint.Properties.MouseWheelDelta;
+                    return;
+
+                }
+
+            }
+
+        }
+
+        private void Frame_Navigating(object sender, Microsoft.UI.Xaml.Navigation.NavigatingCancelEventArgs e)
+        {
+            lock (vsn.ng.synchronization())
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    return;
+
+                }
+
+            }
+
+        }
+
+        private async void MessageBoxRT(string Title, string Content)
+        {
+            bool ok = false;
+
+            ContentDialog confirmationDialog = new ContentDialog
+            {
+                Title = Title,
+                Content = Content
+            };
+
+            confirmationDialog.PrimaryButtonText = "OK";
+            confirmationDialog.PrimaryButtonClick += (sender, args) =>
+            {
+                ok = true;
+            };
+
+            confirmationDialog.XamlRoot = this.XamlRoot;
+
+            ContentDialogResult btnResult = await confirmationDialog.ShowAsync();
+
+        }
+
+        private void pageRoot_PointerPressed(object sender, PointerRoutedEventArgs e)
+        {
+            lock (vsn.ng.synchronization())
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+
+                    PointerPoint currentPoint = e.GetCurrentPoint(null);
+
+                    if (currentPoint.Properties.IsXButton2Pressed)
+                    {
+                        this.NavigationFromMouseButtonClick = true;
+                    }
+
+                    return;
+                }
+
+            }
+
+        }
+    }
+}
