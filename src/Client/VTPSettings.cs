@@ -64,7 +64,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] != null)
                 {
                     var aaa = ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] as byte[];
-                    byte[] xml = Misc.Decrypt(aaa);
+                    byte[] xml = Code.Misc.Decrypt(aaa);
                     var ret = DeserializeObject<List<VtpSettings.Proxy>>(xml);
                     return ret;
                 }
@@ -80,7 +80,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (ApplicationData.Current.LocalSettings.Values["vtp proxies"] != null)
                 {
                     var aaa = ApplicationData.Current.LocalSettings.Values["vtp proxies"] as byte[];
-                    byte[] xml = Misc.Decrypt(aaa);
+                    byte[] xml = Code.Misc.Decrypt(aaa);
                     List<VtpSettings.Proxy> p = DeserializeObject<List<VtpSettings.Proxy>>(xml);
 
                     return p;
@@ -95,7 +95,7 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp searchpositiontime"] != null)
                 {
-                    return System.Convert.ToInt64(Misc.Decrypt (ApplicationData.Current.LocalSettings.Values["vtp searchpositiontime"].ToString()));
+                    return System.Convert.ToInt64(Code.Misc.Decrypt (ApplicationData.Current.LocalSettings.Values["vtp searchpositiontime"].ToString()));
                 }
                 else return -1;
             }
@@ -107,7 +107,7 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp timedstartposition"] != null)
                 {
-                    return System.Convert.ToInt32(Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp timedstartposition"].ToString()));
+                    return System.Convert.ToInt32(Code.Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp timedstartposition"].ToString()));
                 }
                 else return -1;
             }
@@ -119,7 +119,7 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp timedstarttime"] != null)
                 {
-                    return System.Convert.ToInt64(Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp timedstarttime"].ToString()));
+                    return System.Convert.ToInt64(Code.Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp timedstarttime"].ToString()));
                 }
                 else return -1;
             }
@@ -131,7 +131,7 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp time"] != null)
                 {
-                    return System.Convert.ToInt64(Misc.Decrypt (ApplicationData.Current.LocalSettings.Values["vtp time"].ToString()));
+                    return System.Convert.ToInt64(Code.Misc.Decrypt (ApplicationData.Current.LocalSettings.Values["vtp time"].ToString()));
                 }
                 else return -1;
             }
@@ -142,7 +142,7 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp position"] != null)
                 {
-                    return System.Convert.ToInt32(Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp position"].ToString()));
+                    return System.Convert.ToInt32(Code.Misc.Decrypt(ApplicationData.Current.LocalSettings.Values["vtp position"].ToString()));
                 }
                 else return -1;
             }
@@ -161,7 +161,7 @@ namespace WelbeTix.Vccb.Implementation
         {
             using (CLogTrace.FunctionEntry(0))
             {
-                ApplicationData.Current.LocalSettings.Values["vtp position"] = Misc.Encrypt(index.ToString());
+                ApplicationData.Current.LocalSettings.Values["vtp position"] = Code.Misc.Encrypt(index.ToString());
             }
         }
 
@@ -169,7 +169,7 @@ namespace WelbeTix.Vccb.Implementation
         {
             using (CLogTrace.FunctionEntry(0))
             {
-                ApplicationData.Current.LocalSettings.Values["vtp searchpositiontime"] = Misc.Encrypt(time.ToString());
+                ApplicationData.Current.LocalSettings.Values["vtp searchpositiontime"] = Code.Misc.Encrypt(time.ToString());
             }
         }
 
@@ -178,7 +178,7 @@ namespace WelbeTix.Vccb.Implementation
         {
             using (CLogTrace.FunctionEntry(0))
             {
-                ApplicationData.Current.LocalSettings.Values["vtp timedstarttime"] = Misc.Encrypt(time.ToString());
+                ApplicationData.Current.LocalSettings.Values["vtp timedstarttime"] = Code.Misc.Encrypt(time.ToString());
             }
         }
 
@@ -186,7 +186,7 @@ namespace WelbeTix.Vccb.Implementation
         {
             using (CLogTrace.FunctionEntry(0))
             {
-                ApplicationData.Current.LocalSettings.Values["vtp timedstartposition"] = Misc.Encrypt(position.ToString());
+                ApplicationData.Current.LocalSettings.Values["vtp timedstartposition"] = Code.Misc.Encrypt(position.ToString());
             }
         }
 
@@ -197,7 +197,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (emergencyProxies != null)
                 {
                     byte[] proxies = SerializeObject<List<VtpSettings.Proxy>>(emergencyProxies);
-                    byte[] b = Misc.Encrypt(proxies);
+                    byte[] b = Code.Misc.Encrypt(proxies);
                     ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] = b;
                 }
             }
@@ -210,7 +210,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (proxies != null)
                 {
                     byte[] pp = SerializeObject<List<VtpSettings.Proxy>>(proxies);
-                    var b = Misc.Encrypt(pp);
+                    var b = Code.Misc.Encrypt(pp);
                     ApplicationData.Current.LocalSettings.Values["vtp proxies"] = b;
                 }
             }
@@ -223,7 +223,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (ApplicationData.Current.LocalSettings.Values["vtp options"] != null)
                 {
                     var aaa = ApplicationData.Current.LocalSettings.Values["vtp options"] as byte[];
-                    byte[] xml = Misc.Decrypt(aaa);
+                    byte[] xml = Code.Misc.Decrypt(aaa);
                     var ret = DeserializeObject<Dictionary<string, string>>(xml);
                     return ret;
                 }
@@ -238,7 +238,7 @@ namespace WelbeTix.Vccb.Implementation
                 if (dtOptions != null)
                 {
                     byte[] options = SerializeObject<Dictionary<string, string>>(dtOptions);
-                    byte[] b = Misc.Encrypt(options);
+                    byte[] b = Code.Misc.Encrypt(options);
                     ApplicationData.Current.LocalSettings.Values["vtp options"] = b;
                 }
             }

@@ -1,6 +1,5 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
-using Microsoft.UI.Xaml.Markup;
 using Vsn.Ng.LogTrace;
 using Vsn.Vccb;
 using WelbeTix.Code;
@@ -11,29 +10,8 @@ using Windows.System;
 
 namespace WelbeTix.Controls
 {
-    [WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.WelbeTixVtableClasses.WelbeTix_Controls_KeyControlWinRTTypeDetails))]
-    public sealed class CallControl : UserControl, IComponentConnector
+    public sealed partial class CallControl : UserControl
     {
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::Microsoft.UI.Xaml.Controls.Grid LayoutRoot;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::WelbeTix.Code.SimpleTile btnSMS;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::WelbeTix.Code.SimpleTileEx btnCallback;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::WelbeTix.Code.ToggleTile CallbackSelector;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::Microsoft.UI.Xaml.Controls.Primitives.Popup buttonDropDown;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::Microsoft.UI.Xaml.Controls.ListBox lvPhoneNumbers;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::WelbeTix.Code.SimpleTile btnVoipCall;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private global::Microsoft.UI.Xaml.Controls.TextBox tbPhoneNumber;
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        private bool _contentLoaded;
-
         private List<string> VerifiedNumbers = new List<string>();
 
         public CallControl()
@@ -437,89 +415,6 @@ namespace WelbeTix.Controls
         private void buttonDropDown_LostFocus(object sender, RoutedEventArgs e)
         {
             CallbackSelector.IsChecked = false;
-        }
-
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-
-            _contentLoaded = true;
-
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Controls/CallControl.xaml");
-            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
-        }
-
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    global::Microsoft.UI.Xaml.Controls.UserControl element1 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.UserControl>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.UserControl)element1).Loaded += this.UserControl_Loaded;
-                    ((global::Microsoft.UI.Xaml.Controls.UserControl)element1).Unloaded += this.UserControl_Unloaded;
-                    break;
-                case 26:
-                    this.LayoutRoot = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
-                    break;
-                case 27:
-                    this.btnSMS = global::WinRT.CastExtensions.As<global::WelbeTix.Code.SimpleTile>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)this.btnSMS).Click += this.SMS_Click;
-                    break;
-                case 28:
-                    this.btnCallback = global::WinRT.CastExtensions.As<global::WelbeTix.Code.SimpleTileEx>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)this.btnCallback).Click += this.CallbackButton_Click;
-                    break;
-                case 29:
-                    this.CallbackSelector = global::WinRT.CastExtensions.As<global::WelbeTix.Code.ToggleTile>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)this.CallbackSelector).Click += this.CallbackSelector_Click;
-                    break;
-                case 30:
-                    this.buttonDropDown = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Primitives.Popup>(target);
-                    ((global::Microsoft.UI.Xaml.UIElement)this.buttonDropDown).LostFocus += this.buttonDropDown_LostFocus;
-                    break;
-                case 31:
-                    this.lvPhoneNumbers = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ListBox>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.Selector)this.lvPhoneNumbers).SelectionChanged += this.lvPhoneNumbers_SelectionChanged;
-                    break;
-                case 32:
-                    this.btnVoipCall = global::WinRT.CastExtensions.As<global::WelbeTix.Code.SimpleTile>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)this.btnVoipCall).Click += this.CallButton_Click;
-                    break;
-                case 33:
-                    this.tbPhoneNumber = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBox>(target);
-                    ((global::Microsoft.UI.Xaml.UIElement)this.tbPhoneNumber).KeyUp += this.tbPhoneNumber_KeyUp;
-                    this.tbPhoneNumber.TextChanged += this.tbPhoneNumber_TextChanged;
-                    break;
-                case 37:
-                    global::Microsoft.UI.Xaml.Controls.Button element37 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
-                    ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)element37).Click += this.ClearButton_Click;
-                    break;
-                case 45:
-                    global::WelbeTix.Controls.KeyPadControl element45 = global::WinRT.CastExtensions.As<global::WelbeTix.Controls.KeyPadControl>(target);
-                    ((global::WelbeTix.Controls.KeyPadControl)element45).KeyClick += this.KeyPadControl_KeyClick;
-                    ((global::WelbeTix.Controls.KeyPadControl)element45).KeyHold += this.KeyPadControl_KeyHold;
-                    break;
-                case 34:
-                    break;
-                case 35:
-                    break;
-                case 36:
-                    break;
-            }
-            this._contentLoaded = true;
-        }
-
-        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2502")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global::Microsoft.UI.Xaml.Markup.IComponentConnector GetBindingConnector(int connectionId, object target)
-        {
-            global::Microsoft.UI.Xaml.Markup.IComponentConnector returnValue = null;
-            return returnValue;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 84, Prefix = "+501", Name = "Belize" });
                 Countries.Add(new CountryPrefix { IsoCode = 204, Prefix = "+229", Name = "Benin" });
                 Countries.Add(new CountryPrefix { IsoCode = 60, Prefix = "+1441", Name = "Bermuda" });
-                Countries.Add(new CountryPrefix { IsoCode = 64, Prefix = "+974", Name = "Bhutan" });
+                Countries.Add(new CountryPrefix { IsoCode = 64, Prefix = "+975", Name = "Bhutan" });
                 Countries.Add(new CountryPrefix { IsoCode = 68, Prefix = "+591", Name = "Bolivia" });
                 Countries.Add(new CountryPrefix { IsoCode = 70, Prefix = "+387", Name = "Bosnia and Herzegovina" });
                 Countries.Add(new CountryPrefix { IsoCode = 72, Prefix = "+267", Name = "Botswana" });
@@ -144,7 +144,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 414, Prefix = "+965", Name = "Kuwait" });
                 Countries.Add(new CountryPrefix { IsoCode = 417, Prefix = "+996", Name = "Kyrgyzstan" });
                 Countries.Add(new CountryPrefix { IsoCode = 418, Prefix = "+856", Name = "Laos" });
-                Countries.Add(new CountryPrefix { IsoCode = 428, Prefix = "+372", Name = "Latvia" });
+                Countries.Add(new CountryPrefix { IsoCode = 428, Prefix = "+371", Name = "Latvia" });
                 Countries.Add(new CountryPrefix { IsoCode = 422, Prefix = "+961", Name = "Lebanon" });
                 Countries.Add(new CountryPrefix { IsoCode = 426, Prefix = "+266", Name = "Lesotho" });
                 Countries.Add(new CountryPrefix { IsoCode = 430, Prefix = "+231", Name = "Liberia" });
@@ -227,7 +227,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 90, Prefix = "+677", Name = "Solomon Islands" });
                 Countries.Add(new CountryPrefix { IsoCode = 706, Prefix = "+252", Name = "Somalia" });
                 Countries.Add(new CountryPrefix { IsoCode = 710, Prefix = "+27", Name = "South Africa" });
-                Countries.Add(new CountryPrefix { IsoCode = 239, Prefix = "+995", Name = "South Georgia and the South Sandwich Islands" });
+                Countries.Add(new CountryPrefix { IsoCode = 239, Prefix = "+500", Name = "South Georgia and the South Sandwich Islands" });
                 Countries.Add(new CountryPrefix { IsoCode = 410, Prefix = "+82", Name = "South Korea" });
                 Countries.Add(new CountryPrefix { IsoCode = 724, Prefix = "+34", Name = "Spain" });
                 Countries.Add(new CountryPrefix { IsoCode = 144, Prefix = "+94", Name = "Sri Lanka" });
@@ -236,7 +236,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 744, Prefix = "+47", Name = "Svalbard and Jan Mayen" });
                 Countries.Add(new CountryPrefix { IsoCode = 728, Prefix = "+249", Name = "South Sudan" });
                 Countries.Add(new CountryPrefix { IsoCode = 748, Prefix = "+268", Name = "Swaziland" });
-                Countries.Add(new CountryPrefix { IsoCode = 752, Prefix = "+49", Name = "Sweden" });
+                Countries.Add(new CountryPrefix { IsoCode = 752, Prefix = "+46", Name = "Sweden" });
                 Countries.Add(new CountryPrefix { IsoCode = 756, Prefix = "+41", Name = "Switzerland" });
                 Countries.Add(new CountryPrefix { IsoCode = 760, Prefix = "+963", Name = "Syrian Arab Republic" });
                 Countries.Add(new CountryPrefix { IsoCode = 158, Prefix = "+886", Name = "Taiwan" });

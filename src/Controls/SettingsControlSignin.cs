@@ -147,10 +147,6 @@ namespace WelbeTix.Controls
 							vsn.ng.logtrace.Trace("Logging off...");
 						}
 					}
-					if (!_PasswordBoxIsFilledWithPasswordHash)
-					{
-						WelbeTix.Code.Settings.PasswordHash = vsn.ng.encryption.md5.Get(tbPassword.Password).Hash.ToLower();
-					}
 				}
 			}
 

@@ -17,7 +17,6 @@ using Vsn.Tl2;
 
 namespace WelbeTix.Controls
 {
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.WelbeTixVtableClasses.WelbeTix_Controls_KeyControlWinRTTypeDetails))]
     public sealed partial class SmsControl : UserControl, ISendSms, Dbs.History.Sms.IGet, Dbs.Settings.SmsOtherParty.IInsert, Dbs.Settings.SmsOtherParty.IGet, Dbs.Settings.SmsOtherParty.IUpdate
     {
         private Contact SmsContact = new Contact();
@@ -49,7 +48,7 @@ namespace WelbeTix.Controls
                 using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
                 {
                     if (SmsContact.Name != null)
-                        WelbeTix.Dbs.History.Sms.Get.Start(null, this, out _, SmsContact.Name, Convert.ToInt16(SmsContact.eContactType));
+                        Dbs.History.Sms.Get.Start(null, this, out _, SmsContact.Name, Convert.ToInt16(SmsContact.eContactType));
                 }
             }
         }
@@ -67,11 +66,11 @@ namespace WelbeTix.Controls
                 TheSmsHistoryControl.SmsHistory.Insert(0, smsrecord);
                 if (HistoryChanged != null)
                     HistoryChanged(this, new System.EventArgs());
-                WelbeTix.Dbs.Settings.SmsOtherParty.Update.Start(this, null, out _, Destination, SmsContact.Name);
+                Dbs.Settings.SmsOtherParty.Update.Start(this, null, out _, Destination, SmsContact.Name);
             }
         }
 
-        void ISendSms.Failed(object systemReference, object clientReference, string description, WelbeTix.Dbs.History.Sms.Record smsRecord)
+        void ISendSms.Failed(object systemReference, object clientReference, string description, Dbs.History.Sms.Record smsRecord)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
@@ -109,7 +108,7 @@ namespace WelbeTix.Controls
             }
         }
 
-        void WelbeTix.Dbs.History.Sms.IGet.Failed(object systemReference, object clientReference, string error)
+        void Dbs.History.Sms.IGet.Failed(object systemReference, object clientReference, string error)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
@@ -117,7 +116,7 @@ namespace WelbeTix.Controls
             }
         }
 
-        void WelbeTix.Dbs.History.Sms.IGet.Success(object systemReference, object clientReference, List<WelbeTix.Dbs.History.Sms.Record> historyRecords)
+        void Dbs.History.Sms.IGet.Success(object systemReference, object clientReference, List<Dbs.History.Sms.Record> historyRecords)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
@@ -162,7 +161,7 @@ namespace WelbeTix.Controls
                 TheSmsComposeControl.InitOtherPartyNumbers(contact.ltPhoneNumber, phoneNumber);
                 TheSmsComposeControl.InitSmsComposeControl(contact, this);
                 if (SmsContact.Name != null && phoneNumber == "")
-                    WelbeTix.Dbs.Settings.SmsOtherParty.Get.Start(null, this, out _, SmsContact.Name);
+                    Dbs.Settings.SmsOtherParty.Get.Start(null, this, out _, SmsContact.Name);
             }
         }
 
@@ -175,28 +174,28 @@ namespace WelbeTix.Controls
         }
         #region Database EventHandling
 
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IInsert.Failed(object systemReference, object clientReference, string error)
+        void Dbs.Settings.SmsOtherParty.IInsert.Failed(object systemReference, object clientReference, string error)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
             }
         }
 
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IInsert.Success(object systemReference, object clientReference, int smsId)
+        void Dbs.Settings.SmsOtherParty.IInsert.Success(object systemReference, object clientReference, int smsId)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
             }
         }
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IGet.Failed(string error)
+        void Dbs.Settings.SmsOtherParty.IGet.Failed(string error)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
-                WelbeTix.Dbs.Settings.SmsOtherParty.Insert.Start(this, null, out _, Destination, SmsContact.Name);
+                Dbs.Settings.SmsOtherParty.Insert.Start(this, null, out _, Destination, SmsContact.Name);
             }
         }
 
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IGet.Success(string OtherParty)
+        void Dbs.Settings.SmsOtherParty.IGet.Success(string OtherParty)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
@@ -204,14 +203,15 @@ namespace WelbeTix.Controls
             }
         }
 
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IUpdate.Failed(object systemReference, object clientReference, string error)
+        void Dbs.Settings.SmsOtherParty.IUpdate.Failed(object systemReference, object clientReference, string error)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
+                Dbs.Settings.SmsOtherParty.Insert.Start(this, null, out _, Destination, SmsContact.Name);
             }
         }
 
-        void WelbeTix.Dbs.Settings.SmsOtherParty.IUpdate.Success(object systemReference, object clientReference)
+        void Dbs.Settings.SmsOtherParty.IUpdate.Success(object systemReference, object clientReference)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {

@@ -14,7 +14,6 @@ using WelbeTix.Code;
 
 namespace WelbeTix.Controls
 {
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.WelbeTixVtableClasses.WelbeTix_Controls_KeyControlWinRTTypeDetails))]
     public sealed partial class SmsHistoryControl : UserControl
     {
         public ObservableCollection<GuiSms> SmsHistory = new ObservableCollection<GuiSms>();
@@ -52,7 +51,7 @@ namespace WelbeTix.Controls
         {
             lbSmsHistory.DataContext = SmsHistory;
         }
-        public void AddSms(WelbeTix.Dbs.History.Sms.Record smsRecord, bool AddPositionZero)
+        public void AddSms(Dbs.History.Sms.Record smsRecord, bool AddPositionZero)
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {

@@ -11,6 +11,7 @@ using Dbs.History;
 using Dbs.History.Call;
 using vsn;
 using Vsn.Ng;
+using LogTrace = Vsn.Ng.LogTrace;
 
 namespace WelbeTix.Pages
 {

@@ -13,7 +13,6 @@ using Windows.UI.Popups;
 using WelbeTix.Code;
 using WelbeTix.Pages;
 using Vsn.Ng.LogTrace;
-using WelbeTix.Code.Helper;
 using System.Threading.Tasks;
 using Vsn.Vccb;
 using static Vsn.Vccb.State;
@@ -165,54 +164,8 @@ namespace WelbeTix
             }
             else
             {
-                if (e.UWPLaunchActivatedEventArgs.Arguments.ToLower() == "contacttile")
+                if (HandleContactTile(e.UWPLaunchActivatedEventArgs.Arguments, e.UWPLaunchActivatedEventArgs.TileId, e, rootFrame))
                 {
-                    if (vccb.state.AccountState == AccountStateEnum.Registered)
-                    {
-                        Contact c = ContactList.Instance.Get(e.UWPLaunchActivatedEventArgs.TileId);
-
-                        if (c != null)
-                        {
-                            var parameters = new List<Object>();
-                            parameters.Add(c);
-                            parameters.Add("");
-
-                            var rootPage = rootFrame;
-
-                            if(rootPage.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootPage.Content).CurrentContact == c)
-                            {
-                                rootPage.GoBack();
-                            }
-                            if(rootPage.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootPage.Content).CurrentContact == c)
-                            {
-                                rootPage.GoBack();
-                            }
-
-                            if (!rootPage.Navigate(typeof(ContactDetailsPage), parameters))
-                            {
-                                CLogTrace.Instance.Log("Failed to create contact detail page");
-                            }
-                        }
-                        else
-                        {
-                            CLogTrace.Instance.Log("No contact belongs to the clicked tile");
-                        }
-                    }
-                    else
-                    {
-                        var page = rootFrame.Content as StartPage;
-                        if (page != null)
-                        {
-                            page.FromContactTileNotification(e);
-                        }
-                        else
-                        {
-                            if (!rootFrame.Navigate(typeof(StartPage), e))
-                            {
-                                CLogTrace.Instance.Log("Failed to create start page");
-                            }
-                        }
-                    }
                     return;
                 }
             }
@@ -234,6 +187,64 @@ namespace WelbeTix
                     orientation = DisplayOrientations.None;
                 }
             });
+        }
+
+        /// <summary>
+        /// Opens the contact of a pinned contact tile (or the sign-in when not signed in).
+        /// </summary>
+        private bool HandleContactTile(string arguments, string tileId, object args, Frame rootFrame)
+        {
+            if (arguments.ToLower() != "contacttile")
+            {
+                return false;
+            }
+            if (vccb.state.AccountState == AccountStateEnum.Registered)
+            {
+                Contact c = ContactList.Instance.Get(tileId);
+
+                if (c != null)
+                {
+                    var parameters = new List<Object>();
+                    parameters.Add(c);
+                    parameters.Add("");
+
+                    var rootPage = rootFrame;
+
+                    if(rootPage.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootPage.Content).CurrentContact == c)
+                    {
+                        rootPage.GoBack();
+                    }
+                    if(rootPage.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootPage.Content).CurrentContact == c)
+                    {
+                        rootPage.GoBack();
+                    }
+
+                    if (!rootPage.Navigate(typeof(ContactDetailsPage), parameters))
+                    {
+                        CLogTrace.Instance.Log("Failed to create contact detail page");
+                    }
+                }
+                else
+                {
+                    CLogTrace.Instance.Log("No contact belongs to the clicked tile");
+                }
+            }
+            else
+            {
+                var page = rootFrame.Content as StartPage;
+                if (page != null)
+                {
+                    page.FromContactTileNotification(args);
+                }
+                else
+                {
+                    if (!rootFrame.Navigate(typeof(StartPage), args))
+                    {
+                        CLogTrace.Instance.Log("Failed to create start page");
+                    }
+                }
+            }
+            return true;
         }
 
         private void OnWindowClosed(object sender, WindowEventArgs args)
@@ -343,6 +354,12 @@ namespace WelbeTix
 
         void OnActivatedEvent(object sender, AppActivationArguments args)
         {
+            // Raised on a background thread for an activation redirected by Program.Main.
+            m_window.DispatcherQueue.TryEnqueue(() => OnActivated(args));
+        }
+
+        void OnActivated(AppActivationArguments args)
+        {
             var p = args.Data as Windows.ApplicationModel.Activation.IActivatedEventArgs;
             if (p != null)
             {
@@ -372,6 +389,11 @@ namespace WelbeTix
             }
             else
             {
+                if (args.Kind == ExtendedActivationKind.Launch)
+                {
+                    var launchArgs = (Windows.ApplicationModel.Activation.ILaunchActivatedEventArgs)args.Data;
+                    HandleContactTile(launchArgs.Arguments, launchArgs.TileId, args, rootFrame);
+                }
                 if (args.Kind == ExtendedActivationKind.Protocol)
                 {
                     var protocolArgs = (Windows.ApplicationModel.Activation.ProtocolActivatedEventArgs)args.Data;
@@ -555,7 +577,7 @@ namespace WelbeTix
                 ok = false;
             };
 
-            var rootFrame = App.m_window?.Content as Frame;
+            var rootFrame = (App.m_window as MainWindow)?.contenFrame;
 
             try
             {

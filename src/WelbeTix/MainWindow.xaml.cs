@@ -6,7 +6,6 @@ using Microsoft.UI.Windowing;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using WelbeTix.Code;
-using WelbeTix.Exceptions;
 using WelbeTix.Flyouts;
 using WelbeTix.Pages;
 using VoipCommonCodeBase;
@@ -102,7 +101,7 @@ namespace WelbeTix
                         break;
 
                     case "Feedback":
-                        Flyout.Instance.ShowFeedback();
+                        Flyouts.Flyout.Instance.ShowFeedback();
                         break;
 
                     case "PrivacyPolicy":
@@ -121,7 +120,7 @@ namespace WelbeTix
                         break;
 
                     case "About":
-                        Flyout.Instance.ShowAbout();
+                        Flyouts.Flyout.Instance.ShowAbout();
                         break;
 
                      case "Exit":

@@ -2,8 +2,6 @@ using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using WelbeTix.Code.AudioHardware;
-using WelbeTix.Code.VccbImplementation.TwoFactorAuthentication;
-using WelbeTix.ViewModels;
 using WelbeTix.Vccb.Implementation;
 using System;
 using System.IO;
@@ -23,7 +21,7 @@ namespace WelbeTix
             Environment.CurrentDirectory = ApplicationData.Current.TemporaryFolder.Path;
 
             Code.UIDispatcher.Initialize();
-            vsn.InitVsnFramework(appName, "0", major, minor, build);
+            vsn.ng.InitVsnFramework(appName, "0", major, minor, build);
             lock (vsn.ng.synchronization)
             {
                 using (vsn.ng.logtrace.FunctionEntry())
@@ -101,7 +99,7 @@ namespace WelbeTix
         public static  void Exit()
         {
             AudioDeviceManager.Instance.Cancel();
-            vsn.StopVsnFramework();
+            vsn.ng.StopVsnFramework();
 
         }
         private async static void MessageBoxRT(string Title, string Content)   //use the dialog box UWP control

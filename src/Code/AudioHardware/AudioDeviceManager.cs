@@ -107,7 +107,7 @@ namespace WelbeTix.Code.AudioHardware
                 if(args.Id == string.Empty)
                     vsn.ng.logtrace.Trace("No default CaptureDevice available");
                 else
-                    vsn.ng.logtrace.Trace("Default CaptureDevice: {0}", CaptureDevices.Single(x => x.Id == args.Id).Name);
+                    vsn.ng.logtrace.Trace("Default CaptureDevice: {0}", CaptureDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
                 if(args.Role == AudioDeviceRole.Communications)
                 {
@@ -136,7 +136,7 @@ namespace WelbeTix.Code.AudioHardware
                 if(args.Id == string.Empty)
                     vsn.ng.logtrace.Trace("No default RenderDevice available");
                 else
-                    vsn.ng.logtrace.Trace("Default RenderDevice: {0}", RenderDevices.Single(x => x.Id == args.Id).Name);
+                    vsn.ng.logtrace.Trace("Default RenderDevice: {0}", RenderDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
                 if(args.Role == AudioDeviceRole.Communications)
                 {
@@ -177,7 +177,7 @@ namespace WelbeTix.Code.AudioHardware
             lock(vsn.ng.synchronization) 
             using(CLogTrace.FunctionEntry(0))
             {
-                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", RenderDevices.Single(x => x.Id == args.Id).Name);
+                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", RenderDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
                 CLogTrace.Instance.Log("Audio device update received for Render device: {0}", args.Id);
             }
         }
@@ -187,7 +187,7 @@ namespace WelbeTix.Code.AudioHardware
             lock(vsn.ng.synchronization) 
             using(CLogTrace.FunctionEntry(0))
             {
-                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", RenderDevices.Single(x => x.Id == args.Id).Name);
+                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", RenderDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
                 bool keyWasDefault = false;
                 List<DeviceInfo> itemsToRemove = new List<DeviceInfo>();
@@ -274,7 +274,7 @@ namespace WelbeTix.Code.AudioHardware
             lock(vsn.ng.synchronization) 
             using(CLogTrace.FunctionEntry(0))
             {
-                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", CaptureDevices.Single(x => x.Id == args.Id).Name);
+                vsn.ng.logtrace.TraceFunctionParameter(0, "Name", CaptureDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
                 CLogTrace.Instance.Log("Audio device update received for Render device: {0}", args.Id);
             }
         }
@@ -286,7 +286,7 @@ namespace WelbeTix.Code.AudioHardware
             {
                 vsn.ng.logtrace.TraceFunctionParameter(0, "Id        ", args.Id);
                 vsn.ng.logtrace.TraceFunctionParameter(0, "Properties", args.Properties);
-                vsn.ng.logtrace.TraceFunctionParameter(0, "Name      ", CaptureDevices.Single(x => x.Id == args.Id).Name);
+                vsn.ng.logtrace.TraceFunctionParameter(0, "Name      ", CaptureDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
                 bool keyWasDefault = false;
                 List<DeviceInfo> itemsToRemove = new List<DeviceInfo>();

@@ -420,11 +420,7 @@ namespace Dbs.Settings.SmsOtherParty
             }
             try
             {
-                List<Record> records = await _SQLite.QueryAsync<Record>(query, args);
-                if (records.Count == 0)
-                {
-                    return true;
-                }
+                return await _SQLite.ExecuteAsync(query, args) > 0;
             }
             catch (System.Exception x)
             {

@@ -216,7 +216,7 @@ namespace Dbs.History.Sms
         {
             using (CLogTrace.FunctionEntry())
             {
-                _Start(clientReference, interFace, out systemReference, "SELECT otherParty, otherPartyId, otherPartyType, sent, smsid, calltype, status, text FROM History_Messages GROUP BY otherpartyId ORDER BY sent DESC LIMIT 100");
+                _Start(clientReference, interFace, out systemReference, "SELECT otherParty, otherPartyId, otherPartyType, MAX(sent) AS sent, smsid, calltype, status, text FROM History_Messages GROUP BY otherpartyId ORDER BY sent DESC LIMIT 100");
             }
         }
 
@@ -235,7 +235,7 @@ namespace Dbs.History.Sms
             using (CLogTrace.FunctionEntry())
             {
                 TraceFunctionParameter(nameof(maxCount), maxCount);
-                _Start(clientReference, interFace, out systemReference, "SELECT otherParty, otherPartyId, otherPartyType, sent, smsid, calltype, status, text FROM History_Messages GROUP BY otherPartyId ORDER BY sent DESC LIMIT ?", maxCount);
+                _Start(clientReference, interFace, out systemReference, "SELECT otherParty, otherPartyId, otherPartyType, MAX(sent) AS sent, smsid, calltype, status, text FROM History_Messages GROUP BY otherPartyId ORDER BY sent DESC LIMIT ?", maxCount);
             }
         }
         public static void Cancel(object systemReference)

@@ -8,7 +8,7 @@ using Windows.Foundation;
 using WelbeTix.Code;
 using WelbeTix.Common;
 using WelbeTix.Controls;
-using vsn.ng;
+using static vsn.ng;
 using Vsn.Ng.LogTrace;
 using Vsn.Ng.NetTrace;
 

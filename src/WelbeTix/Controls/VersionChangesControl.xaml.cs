@@ -65,6 +65,10 @@ namespace WelbeTix.Controls
                     {
                         var result = await ErrorMsgDlg.ShowAsync();
                     }
+                    else
+                    {
+                        break;
+                    }
                     if (OkButton)
                     {
                         CloseClick(this, null);

@@ -154,8 +154,6 @@ namespace WelbeTix.Flyouts
             switch (vsn.ng.ApplicationName)
             {
                 case "WelbeTix":
-                case "WelbeTix":
-                case "WelbeTix":
                     appType = 1;
                     break;
                 case "SoftDialer":

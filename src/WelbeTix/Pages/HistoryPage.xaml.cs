@@ -18,12 +18,10 @@ using Vsn.Ng.LogTrace;
 using Vsn.Vccb.Session;
 using WelbeTix.Common;
 using WelbeTix.Code;
-using WelbeTix.Services;
 using WelbeTix.Controls;
 using Dbs.History;
-using Dbs.Contacts;
 using Windows.Storage;
-using vsn.ng;
+using static vsn.ng;
 using static WelbeTix.Controls.ConversationHistoryControl;
 using static WelbeTix.Controls.CallHistoryControl;
 

@@ -7,7 +7,8 @@ using Microsoft.UI.Xaml.Controls;
 using WelbeTix.Code;
 
 using Vsn.Ng.LogTrace;
-using Vsn.Vccb.Session.Call.Voip;
+using static Vsn.Vccb.Session.Call.Voip;
+using AudioHardware = WelbeTix.Code.AudioHardware;
 
 namespace WelbeTix.Controls;
 

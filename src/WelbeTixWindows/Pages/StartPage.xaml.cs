@@ -89,6 +89,14 @@ namespace WelbeTix.Pages
             if (Settings.LastStartedVersion != ng.ApplicationVersion)
             {
                 Settings.LastStartedVersion = ng.ApplicationVersion;
+                if (Settings.ShowVersionInfoOnStartUp)
+                {
+                    UIDispatcher.ExecuteAsync(() => Frame.Navigate(typeof(VersionInfoPage)));
+                }
+            }
+            if (vccb.state.AccountState == State.AccountStateEnum.SignedIn)
+            {
+                theRecentlyCalledContactsControl.BindHistory();
             }
             int Count = ContactList.Instance.Collection.Count();
             UIDispatcher.ExecuteAsync(() =>
@@ -164,7 +172,7 @@ namespace WelbeTix.Pages
 
         async private void MessageBoxRT_protocolStartCall(String Title, String Content, Contact contact, String NumberToDial)
         {
-            var rootFrame = App.m_window.Content as Frame;
+            var rootFrame = ((MainWindow)App.m_window).contenFrame;
 
             bool ok = false;
             ContentDialog noWifiDialog = new ContentDialog()
@@ -409,10 +417,10 @@ namespace WelbeTix.Pages
             {
                 Uri uri = new Uri("ms-appx:///Assets/ContactTile.png");
                 Uri uriLogo = new Uri("ms-appx:///Assets/SmallLogo.png");
-                SecondaryTile tile = new SecondaryTile(contact.PinHash, contact.Name, contact.Name, uri, TileSize.Default);
+                SecondaryTile tile = new SecondaryTile(contact.PinHash, contact.Name, "contacttile", uri, TileSize.Default);
+                WinRT.Interop.InitializeWithWindow.Initialize(tile, WinRT.Interop.WindowNative.GetWindowHandle(App.m_window));
                 tile.VisualElements.Square150x150Logo = uri;
                 tile.VisualElements.ShowNameOnSquare150x150Logo = true;
-                bool isPinned = await tile.RequestCreateAsync();
                 tile.VisualElements.ForegroundText = ForegroundText.Light;
                 tile.VisualElements.Square44x44Logo = uriLogo;
                 await tile.RequestCreateForSelectionAsync(GetElementRect((FrameworkElement)placement), Windows.UI.Popups.Placement.Above);
@@ -423,6 +431,7 @@ namespace WelbeTix.Pages
             else if (SecondaryTile.Exists(contact.PinHash))
             {
                 SecondaryTile tileToDelete = new SecondaryTile(contact.PinHash);
+                WinRT.Interop.InitializeWithWindow.Initialize(tileToDelete, WinRT.Interop.WindowNative.GetWindowHandle(App.m_window));
                 await tileToDelete.RequestDeleteForSelectionAsync(GetElementRect((FrameworkElement)placement), Windows.UI.Popups.Placement.Above);
                 PageAppBar.IsEnabled = false;
                 PageAppBar.IsOpen = false;
@@ -487,7 +496,6 @@ namespace WelbeTix.Pages
         {
             using (CLogTrace.FunctionEntry())
             {
-                SubscribeToKeyboard(true);
                 if (popup != null)
                     popup.Close();
                 popup = new ContentPopup(Settings.Username);
@@ -508,7 +516,6 @@ namespace WelbeTix.Pages
                 else if ((ContentPopup.EResult)popup.Result == ContentPopup.EResult.Cancel)
                 {
                 }
-                SubscribeToKeyboard(false);
                 popup = null;
             }
         }

@@ -4,7 +4,7 @@ using System;
 
 namespace WelbeTix.Code
 {
-    class RecentlyContacted
+    public class RecentlyContacted
     {
         private Dbs.History.Call.Record _call;
         private Dbs.History.Sms.Record _sms;

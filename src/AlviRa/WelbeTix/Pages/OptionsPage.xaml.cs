@@ -23,7 +23,6 @@ using WelbeTix.Code;
 using System.Linq;
 using Vsn.Vccb.Extensions;
 using WelbeTix.Controls;
-using WelbeTix.Dialogs;
 using Windows.UI;
 using Windows.Foundation;
 

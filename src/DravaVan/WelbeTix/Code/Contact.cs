@@ -109,7 +109,7 @@ namespace WelbeTix.Code
         }
     }
 
-    class GroupInfoList<T> : List<object>
+    public class GroupInfoList<T> : List<object>
     {
         public object Key { get; set; }
 

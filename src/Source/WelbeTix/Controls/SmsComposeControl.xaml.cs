@@ -1,5 +1,4 @@
 using WelbeTix.Code;
-using WelbeTix.ViewModels;
 using System;
 using System.Collections.Generic;
 using Windows.UI.ViewManagement;
@@ -10,7 +9,6 @@ using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Animation;
 using WelbeTix.Pages;
 using Microsoft.UI.Xaml.Controls;
-using Dbs.Database;
 using static Vsn.Ng.LogTrace.CLogTrace;
 using System.ComponentModel;
 
@@ -135,7 +133,7 @@ namespace WelbeTix.Controls
                     this.cbOtherPartyNumbers.Items.Add(otherPartyNumber.sPhoneNumber);
                     if (phoneNumber == "")
                     {
-                        if (otherPartyNumber.ePhoneNumberType == ContactPhoneNumber.PhoneNumberType.Number)
+                        if (otherPartyNumber.ePhoneNumberType == EPhoneNumberType.Mobile)
                             if (selected == -1)
                                 selected = index;
                     }

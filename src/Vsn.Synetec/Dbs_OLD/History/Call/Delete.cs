@@ -127,7 +127,7 @@ namespace Dbs.History.Call
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
-                    string username = Settings.Username;
+                    string username = WelbeTix.Code.Settings.Username;
                     username = username.Replace('*', '~');
                     string path = "";
                     path = System.IO.Path.Combine(ApplicationData.Current.LocalFolder.Path, username + ".sqlite");

@@ -132,7 +132,7 @@ namespace Dbs.History.Call
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
-                    String username = Settings.Username;
+                    String username = WelbeTix.Code.Settings.Username;
                     username = username.Replace('*', '~');
                     string path = "";
                     path = System.IO.Path.Combine(ApplicationData.Current.LocalFolder.Path, username + ".sqlite");

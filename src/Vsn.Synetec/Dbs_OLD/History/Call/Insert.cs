@@ -89,7 +89,7 @@ namespace Dbs.History.Call
 
         private async Task<bool> Open()
         {
-            string username = Settings.Username;
+            string username = WelbeTix.Code.Settings.Username;
             username = username.Replace('*', '~');
 
             try

@@ -1,10 +1,5 @@
 using WelbeTix.Common;
-using WelbeTix.Const;
 using WelbeTix.Controls;
-using WelbeTix.Controls.Dialer;
-using WelbeTix.Contracts;
-using WelbeTix.Model;
-using WelbeTix.PhoneNumberUtilities;
 using System;
 using Windows.Foundation;
 using Windows.System;
@@ -34,7 +29,7 @@ namespace WelbeTix.Pages
 
         private void pageRoot_Unloaded(object sender, RoutedEventArgs e)
         {
-            lock (vsn.ng.synchronization())
+            lock (vsn.ng.synchronization)
             {
                 Frame.Navigating -= Frame_Navigating;
             }
@@ -42,7 +37,7 @@ namespace WelbeTix.Pages
 
         private void Grid_PointerWheelChanged(object sender, PointerRoutedEventArgs e)
         {
-            lock (vsn.ng.synchronization())
+            lock (vsn.ng.synchronization)
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
@@ -58,7 +53,7 @@ namespace WelbeTix.Pages
 
         private void Frame_Navigating(object sender, Microsoft.UI.Xaml.Navigation.NavigatingCancelEventArgs e)
         {
-            lock (vsn.ng.synchronization())
+            lock (vsn.ng.synchronization)
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
@@ -94,7 +89,7 @@ namespace WelbeTix.Pages
 
         private void pageRoot_PointerPressed(object sender, PointerRoutedEventArgs e)
         {
-            lock (vsn.ng.synchronization())
+            lock (vsn.ng.synchronization)
             {
                 using (CLogTrace.FunctionEntry(0))
                 {

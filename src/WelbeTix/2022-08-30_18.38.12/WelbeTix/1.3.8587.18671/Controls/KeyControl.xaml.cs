@@ -135,6 +135,7 @@ namespace WelbeTix.Controls
                           new PointerEventHandler(btTheButton_PointerPressed));
             btTheButton.RemoveHandler(UIElement.PointerReleasedEvent,
                           new PointerEventHandler(btTheButton_PointerReleased));
+            _handlersAdded = false;
         }
     }
 }

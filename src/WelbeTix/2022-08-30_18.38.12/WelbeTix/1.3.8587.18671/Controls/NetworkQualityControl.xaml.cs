@@ -21,7 +21,7 @@ namespace WelbeTix.Controls
         {
             for (int i = 0; i < Qualitylevels.Length; i++)
             {
-                Qualitylevels[i] = new BitmapImage(new Uri(string.Format("ms-appx:/images/signal/signal.{0}.png", i), UriKind.RelativeOrAbsolute));
+                Qualitylevels[i] = new BitmapImage(new Uri(string.Format("ms-appx:///images/signal/signal.{0}.png", i), UriKind.RelativeOrAbsolute));
             }
         }
 

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.UI.Input;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Input;
+using Microsoft.UI.Xaml.Navigation;
+using Vsn.Ng.LogTrace;
+
+namespace WelbeTix.Common
+{
+    /// <summary>
+    /// Base class of the app's pages (the Windows 8 template's LayoutAwarePage, on WinUI):
+    /// <list type="bullet">
+    /// <item>calls <see cref="LoadState"/> with the parameter of <see cref="Frame.Navigate(Type, object)"/> from
+    /// <see cref="OnNavigatedTo"/>, i.e. before the page's Loaded event, and <see cref="SaveState"/> from
+    /// <see cref="OnNavigatedFrom"/>;</item>
+    /// <item>offers <see cref="GoBack"/> as the Click handler of the pages' back buttons;</item>
+    /// <item>goes back / forward in the frame on the mouse's XButton1 / XButton2;</item>
+    /// <item>switches the "ApplicationViewStates" visual states the pages declare (FullScreenLandscape, Filled,
+    /// FullScreenPortrait, Snapped) by the page's size.</item>
+    /// </list>
+    /// </summary>
+    public class LayoutAwarePage : Page
+    {
+        #region Visual states
+
+        private const string FullScreenLandscapeState = "FullScreenLandscape";
+        private const string FilledState = "Filled";
+        private const string FullScreenPortraitState = "FullScreenPortrait";
+        private const string SnappedState = "Snapped";
+
+        /// <summary>Below this width the page is shown "Snapped".</summary>
+        private const double SnappedMaxWidth = 500.0;
+
+        /// <summary>A landscape page below this width is shown "Filled".</summary>
+        private const double FilledMaxWidth = 1024.0;
+
+        private string _ViewState;
+
+        #endregion
+
+        #region Page state
+
+        /// <summary>
+        /// The states that <see cref="SaveState"/> filled, keyed by the page's depth in the frame's back stack
+        /// (the app navigates in one content frame).
+        /// </summary>
+        private static readonly Dictionary<int, Dictionary<string, object>> _PageStates = new Dictionary<int, Dictionary<string, object>>();
+
+        private int _PageKey;
+
+        #endregion
+
+        public LayoutAwarePage()
+        {
+            SizeChanged += LayoutAwarePage_SizeChanged;
+            // handledEventsToo: the mouse buttons navigate wherever on the page they are pressed
+            AddHandler(PointerPressedEvent, new PointerEventHandler(LayoutAwarePage_PointerPressed), true);
+        }
+
+        #region Navigation
+
+        /// <summary>
+        /// Whether the mouse's XButton1 / XButton2 navigate back / forward. The call pages switch it off
+        /// (<see cref="LayoutAwarePageNoGoBack"/>): they leave themselves.
+        /// </summary>
+        protected virtual bool NavigatesOnMouseButtons
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Populates the page with content passed during navigation.
+        /// </summary>
+        /// <param name="navigationParameter">The parameter value passed to <see cref="Frame.Navigate(Type, object)"/>
+        /// when this page was requested.</param>
+        /// <param name="pageState">The state this page saved when it was left before (going back or forward to it);
+        /// null when the page is newly navigated to.</param>
+        protected virtual void LoadState(object navigationParameter, Dictionary<string, object> pageState)
+        {
+        }
+
+        /// <summary>
+        /// Preserves the state of this page when it is left.
+        /// </summary>
+        /// <param name="pageState">An empty dictionary to be populated with the page's state.</param>
+        protected virtual void SaveState(Dictionary<string, object> pageState)
+        {
+        }
+
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+            lock (vsn.ng.synchronization)
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    _PageKey = (Frame != null) ? Frame.BackStackDepth : 0;
+
+                    Dictionary<string, object> pageState = null;
+                    if (e.NavigationMode == NavigationMode.New)
+                    {
+                        // A new page at this depth: the states kept here and deeper belong to the dropped forward stack.
+                        foreach (int depth in _PageStates.Keys.Where(k => k >= _PageKey).ToList())
+                        {
+                            _PageStates.Remove(depth);
+                        }
+                    }
+                    else
+                    {
+                        _PageStates.TryGetValue(_PageKey, out pageState);
+                    }
+                    LoadState(e.Parameter, pageState);
+                }
+            }
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+            lock (vsn.ng.synchronization)
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    Dictionary<string, object> pageState = new Dictionary<string, object>();
+                    SaveState(pageState);
+                    _PageStates[_PageKey] = pageState;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Goes back in the frame when it can; the Click handler of the pages' back buttons.
+        /// </summary>
+        protected void GoBack(object sender, RoutedEventArgs e)
+        {
+            lock (vsn.ng.synchronization)
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    if (Frame != null && Frame.CanGoBack)
+                    {
+                        Frame.GoBack();
+                    }
+                }
+            }
+        }
+
+        private void LayoutAwarePage_PointerPressed(object sender, PointerRoutedEventArgs e)
+        {
+            lock (vsn.ng.synchronization)
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    if (!NavigatesOnMouseButtons)
+                    {
+                        return;
+                    }
+
+                    PointerPointProperties properties = e.GetCurrentPoint(this).Properties;
+                    if (properties.IsLeftButtonPressed || properties.IsRightButtonPressed || properties.IsMiddleButtonPressed)
+                    {
+                        return;
+                    }
+
+                    bool backPressed = properties.IsXButton1Pressed;
+                    bool forwardPressed = properties.IsXButton2Pressed;
+                    if (backPressed != forwardPressed)
+                    {
+                        // Navigate after the page's own PointerPressed handlers: they mark the navigation as a
+                        // mouse-button one for their Frame.Navigating checks.
+                        DispatcherQueue.TryEnqueue(() => NavigateOnMouseButton(backPressed));
+                    }
+                }
+            }
+        }
+
+        private void NavigateOnMouseButton(bool back)
+        {
+            lock (vsn.ng.synchronization)
+            {
+                using (CLogTrace.FunctionEntry(0))
+                {
+                    if (Frame == null || !ReferenceEquals(Frame.Content, this))
+                    {
+                        return;         // the page has been left meanwhile
+                    }
+
+                    if (back)
+                    {
+                        if (Frame.CanGoBack)
+                        {
+                            Frame.GoBack();
+                        }
+                    }
+                    else if (Frame.CanGoForward)
+                    {
+                        Frame.GoForward();
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region Visual state switching
+
+        private void LayoutAwarePage_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            using (CLogTrace.FunctionEntry(0))
+            {
+                string viewState = DetermineVisualState(e.NewSize.Width, e.NewSize.Height);
+                if (viewState != _ViewState)
+                {
+                    _ViewState = viewState;
+                    VisualStateManager.GoToState(this, viewState, false);
+                }
+            }
+        }
+
+        private static string DetermineVisualState(double width, double height)
+        {
+            if (width < SnappedMaxWidth)
+            {
+                return SnappedState;
+            }
+            if (height > width)
+            {
+                return FullScreenPortraitState;
+            }
+            if (width < FilledMaxWidth)
+            {
+                return FilledState;
+            }
+            return FullScreenLandscapeState;
+        }
+
+        #endregion
+    }
+}

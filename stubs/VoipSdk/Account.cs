@@ -1,0 +1,157 @@
+// Stand-in for the maker's VoIP SDK: the account (sign-in/out and its states and events, balance, caller IDs)
+// and the caller-ID record PhoneNrInfo.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Vsn.Enums;
+using Vsn.Vccb.Account.Profile;
+using Contact = Messages.UserAccountMessage.UserAccountMessage.VoipClientContact;
+
+namespace Vsn.Vccb
+{
+    public class CAccount
+    {
+        public class StateChangedEventArgs : EventArgs
+        {
+            // Two spellings of the signed-in state share one value.
+            public enum StateEnum { NULL, NotInitialized, Idle, signingIn, SignedIn, signedIn = SignedIn }
+
+            internal StateChangedEventArgs(StateEnum newState) { NewState = newState; }
+
+            public StateEnum NewState { get; }
+        }
+
+        public sealed class Features
+        {
+            public bool SMS { get; internal set; } = true;
+        }
+
+        public delegate void BalanceChangedEventHandler(decimal balance);
+
+        public event EventHandler<StateChangedEventArgs> StateChanged;
+        public event EventHandler SignedInEvent;
+        public event EventHandler SignedOut;
+        public event BalanceChangedEventHandler BalanceChangedEvt;
+
+        private object _Attempt;
+        private decimal _Balance = 10.00m;
+        private bool _TwoFactorByPhoneNumber;
+
+        public bool IsLoggedOn { get; private set; }
+        public string DisplayName { get; private set; } = "";
+        public int WxxProductNr { get; private set; } = 1;
+        public string CurrencySymbol { get; private set; } = "€";
+        public ECountry eCountry { get; private set; } = ECountry.Netherlands;
+        public Features SupportedFeatures { get; } = new Features();
+        public string CallerId { get; set; } = "";
+        public List<PhoneNrInfo> PhoneNrs { get; } = new List<PhoneNrInfo>();
+
+        /// <summary>Signs in from another thread: signingIn, then signedIn + SignedInEvent, the account server's
+        /// contacts and a balance. An empty user name or password hash ends in Idle without sign-in.</summary>
+        public void Logon(string username, string passwordHash)
+        {
+            lock (global::vsn.ng.synchronization)
+            {
+                var attempt = new object();
+                _Attempt = attempt;
+                bool valid = !string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(passwordHash);
+                Later.Run(() => _Attempt == attempt,
+                    (0, () => SetState(State.AccountStateEnum.Connecting, StateChangedEventArgs.StateEnum.signingIn)),
+                    (1000, () =>
+                    {
+                        _Attempt = null;
+                        if (!valid)
+                        {
+                            SetState(State.AccountStateEnum.Idle, StateChangedEventArgs.StateEnum.Idle);
+                            vccb.Visual?.MessageBox("Sign in failed", "Please enter your user name and password.");
+                            return;
+                        }
+                        IsLoggedOn = true;
+                        DisplayName = username;
+                        SetState(State.AccountStateEnum.SignedIn, StateChangedEventArgs.StateEnum.signedIn);
+                        vccb.Misc?.UpdateTileLogon();
+                        SignedInEvent?.Invoke(this, EventArgs.Empty);
+                        SendContacts();
+                        Later.Run(() => IsLoggedOn, (1000, () => BalanceChangedEvt?.Invoke(_Balance)));
+                    }));
+            }
+        }
+
+        public void CancelLogon()
+        {
+            lock (global::vsn.ng.synchronization)
+            {
+                if (_Attempt == null) return;
+                _Attempt = null;
+                Later.Run(() => !IsLoggedOn,
+                    (0, () => SetState(State.AccountStateEnum.Idle, StateChangedEventArgs.StateEnum.Idle)));
+            }
+        }
+
+        public void Logoff()
+        {
+            lock (global::vsn.ng.synchronization)
+            {
+                _Attempt = null;
+                Later.Run(null,
+                    (0, () => vccb.state.AccountState = State.AccountStateEnum.signingOut),
+                    (300, () =>
+                    {
+                        IsLoggedOn = false;
+                        PhoneNrs.Clear();
+                        SetState(State.AccountStateEnum.Idle, StateChangedEventArgs.StateEnum.Idle);
+                        vccb.Contacts?.ClearVoipClientContacts();
+                        vccb.Misc?.UpdateTileLogoff();
+                        SignedOut?.Invoke(this, EventArgs.Empty);
+                    }));
+            }
+        }
+
+        public string CurrencyToString(string currencySymbol, decimal amount, int decimals)
+        {
+            string number = amount.ToString("N" + decimals, CultureInfo.CurrentCulture);
+            return string.IsNullOrEmpty(currencySymbol) ? number : currencySymbol + " " + number;
+        }
+
+        public bool GetTwoFactorCapabilityByPhoneNumber() => _TwoFactorByPhoneNumber;
+
+        public void SetTwoFactorCapabilityByPhoneNumber(bool enabled) { _TwoFactorByPhoneNumber = enabled; }
+
+        /// <summary>A finished call's charge comes off the balance (called under the framework lock).</summary>
+        internal void Charge(decimal amount)
+        {
+            if (amount <= 0) return;
+            _Balance -= amount;
+            BalanceChangedEvt?.Invoke(_Balance);
+        }
+
+        private void SetState(State.AccountStateEnum accountState, StateChangedEventArgs.StateEnum newState)
+        {
+            vccb.state.AccountState = accountState;
+            StateChanged?.Invoke(this, new StateChangedEventArgs(newState));
+        }
+
+        // The account server's contact list, as the stand-in has it.
+        private static void SendContacts()
+        {
+            IContacts contacts = vccb.Contacts;
+            if (contacts == null) return;
+            contacts.ClearVoipClientContacts();
+            contacts.AddContact(Contact.Create("Test", "Call", "+31000000001"));
+            contacts.AddContact(Contact.Create("Customer", "Service", "+31000000002"));
+            contacts.LastContactReceived();
+        }
+    }
+}
+
+namespace Vsn.Vccb.Account.Profile
+{
+    public class PhoneNrInfo
+    {
+        public enum EPhoneNrType { none, home, office, mobile, voip, fax }
+
+        public string PhoneNr { get; set; }
+        public bool Verified { get; set; }
+        public EPhoneNrType PhoneNrType { get; set; }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Linq;
+using Microsoft.UI.Xaml.Data;
+using WelbeTix.Code;
+using Xunit;
+
+namespace WelbeTix.Tests
+{
+    // ContactList is a singleton; its tests run in one collection so they do not see each other's contacts.
+    [Collection("ContactList")]
+    public class ContactListTests
+    {
+        private static Contact Add(string name, EContactType type, params string[] numbers)
+        {
+            var contact = new Contact { Name = name, eContactType = type };
+            foreach (var number in numbers)
+            {
+                contact.ltPhoneNumber.Add(new ContactPhoneNumber(EPhoneNumberType.Mobile, number));
+            }
+            ContactList.Instance.AddVoipContact(contact);
+            return contact;
+        }
+
+        [Fact]
+        public void Get_FindsByNameIgnoringCaseAndByTypeAndByPinHash()
+        {
+            ContactList.Instance.RemoveAllVoipClientContacts();
+            var anna = Add("Anna Berg", EContactType.VoipContact, "+31201234567");
+
+            Assert.Same(anna, ContactList.Instance.Get("anna berg", (short)EContactType.VoipContact));
+            Assert.Null(ContactList.Instance.Get("Anna Berg", (short)EContactType.Unknown));
+            Assert.Null(ContactList.Instance.Get(null, (short)EContactType.VoipContact));
+            Assert.Same(anna, ContactList.Instance.Get(anna.PinHash));
+        }
+
+        [Fact]
+        public void GetGroupsByLetter_GroupsSortedContactsByTheirFirstLetter()
+        {
+            ContactList.Instance.RemoveAllVoipClientContacts();
+            Add("bob", EContactType.VoipContact);
+            Add("Anna", EContactType.VoipContact);
+            Add("Bert", EContactType.VoipContact);
+
+            var groups = ContactList.Instance.GetGroupsByLetter();
+
+            Assert.Equal(new object[] { 'a', 'b' }, groups.Select(g => g.Key).ToArray());
+            Assert.Equal(new[] { "Bert", "bob" }, groups[1].Cast<Contact>().Select(c => c.Name).ToArray());
+        }
+
+        [Fact]
+        public void Changed_CallsANewSubscriberAtOnceAndOnEveryChange()
+        {
+            ContactList.Instance.RemoveAllVoipClientContacts();
+            int calls = 0;
+            System.EventHandler handler = (s, e) => calls++;
+            ContactList.Instance.Changed += handler;
+            Add("Carl", EContactType.VoipContact);
+            ContactList.Instance.Changed -= handler;
+            Add("Dirk", EContactType.VoipContact);
+
+            Assert.Equal(2, calls);
+        }
+    }
+
+    public class ConverterTests
+    {
+        [Fact]
+        public void CallStartConverter_SaysTodayYesterdayWeekdayOrDate()
+        {
+            IValueConverter converter = new CallStartConverter();
+            var now = System.DateTime.Now;
+            string Convert(System.DateTime t) => (string)converter.Convert(t, typeof(string), null, "");
+
+            Assert.Equal("Today " + now.ToString("HH:mm"), Convert(now));
+            Assert.StartsWith("Yesterday ", Convert(now.AddDays(-1)));
+            Assert.Equal(now.AddDays(-3).ToString("ddd") + " " + now.ToString("HH:mm"), Convert(now.AddDays(-3)));
+            Assert.Equal(now.AddDays(-30).ToString("dd-MM-yyyy"), Convert(now.AddDays(-30)));
+            Assert.Equal("", converter.Convert(null, typeof(string), null, ""));
+        }
+
+        [Fact]
+        public void DurationConverter_SplitsSecondsIntoHoursMinutesAndSeconds()
+        {
+            IValueConverter converter = new DurationConverter();
+
+            Assert.Equal("Duration: 59 sec.", converter.Convert(59u, typeof(string), null, ""));
+            Assert.Equal("Duration: 1 min. 5 sec.", converter.Convert(65u, typeof(string), null, ""));
+            Assert.Equal("Duration: 2 hrs. 0 min. 1 sec.", converter.Convert(7201u, typeof(string), null, ""));
+        }
+    }
+}
