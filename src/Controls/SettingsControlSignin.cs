@@ -1,3 +1,4 @@
+using System;
 namespace WelbeTix.Controls
 {
 	public sealed partial class SettingsSignInControl : global::Microsoft.UI.Xaml.Controls.UserControl

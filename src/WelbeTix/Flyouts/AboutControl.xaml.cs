@@ -1,3 +1,4 @@
+using System;
 using WelbeTix.Code;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;

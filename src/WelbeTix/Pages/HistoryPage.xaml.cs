@@ -341,15 +341,16 @@ namespace WelbeTix.Pages
                 contact.ltPhoneNumber.Add(new ContactPhoneNumber(EPhoneNumberType.Home, item.Call.OtherParty));
                 contact.Name = item.Call.OtherParty;
             }
-            if (item.Call.CallType == (uint)HistoryCallType.CallBack)
+            if (item.Call.CallType == (uint)ECallType.Callback)
             {
-                Vsn.Vccb.Session.Call.Callback session = ActiveCalls.Instance.StartCallBackCall(item.Call.ANumber, item.Call.OtherParty, contact);
-                if (session != null)
+                Misc.Navigate(typeof(ActiveCallBackPage), new ActiveCallBackPage.NavigationParameter
                 {
-                    Misc.Navigate(typeof(ActiveCallBackPage), session);
-                }
+                    ANr = item.Call.ANumber,
+                    BNr = item.Call.OtherParty,
+                    contact = contact
+                });
             }
-            else if (item.Call.CallType == (uint)HistoryCallType.Normal)
+            else if (item.Call.CallType == (uint)ECallType.Mobile)
             {
                 Misc.Navigate(typeof(ActiveCallPage), new ActiveCallPage.NavigationParameter
                 {
