@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.UI.Input;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -41,18 +40,6 @@ namespace WelbeTix.Common
 
         #endregion
 
-        #region Page state
-
-        /// <summary>
-        /// The states that <see cref="SaveState"/> filled, keyed by the page's depth in the frame's back stack
-        /// (the app navigates in one content frame).
-        /// </summary>
-        private static readonly Dictionary<int, Dictionary<string, object>> _PageStates = new Dictionary<int, Dictionary<string, object>>();
-
-        private int _PageKey;
-
-        #endregion
-
         public LayoutAwarePage()
         {
             SizeChanged += LayoutAwarePage_SizeChanged;
@@ -76,8 +63,7 @@ namespace WelbeTix.Common
         /// </summary>
         /// <param name="navigationParameter">The parameter value passed to <see cref="Frame.Navigate(Type, object)"/>
         /// when this page was requested.</param>
-        /// <param name="pageState">The state this page saved when it was left before (going back or forward to it);
-        /// null when the page is newly navigated to.</param>
+        /// <param name="pageState">Saved page state; no page keeps any, so it is null.</param>
         protected virtual void LoadState(object navigationParameter, Dictionary<string, object> pageState)
         {
         }
@@ -97,22 +83,7 @@ namespace WelbeTix.Common
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
-                    _PageKey = (Frame != null) ? Frame.BackStackDepth : 0;
-
-                    Dictionary<string, object> pageState = null;
-                    if (e.NavigationMode == NavigationMode.New)
-                    {
-                        // A new page at this depth: the states kept here and deeper belong to the dropped forward stack.
-                        foreach (int depth in _PageStates.Keys.Where(k => k >= _PageKey).ToList())
-                        {
-                            _PageStates.Remove(depth);
-                        }
-                    }
-                    else
-                    {
-                        _PageStates.TryGetValue(_PageKey, out pageState);
-                    }
-                    LoadState(e.Parameter, pageState);
+                    LoadState(e.Parameter, null);
                 }
             }
         }
@@ -124,9 +95,7 @@ namespace WelbeTix.Common
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
-                    Dictionary<string, object> pageState = new Dictionary<string, object>();
-                    SaveState(pageState);
-                    _PageStates[_PageKey] = pageState;
+                    SaveState(new Dictionary<string, object>());
                 }
             }
         }
