@@ -88,3 +88,64 @@ namespace WelbeTix.Tests
         }
     }
 }
+
+namespace WelbeTix.Tests
+{
+    using Messages.UserAccountMessage;
+    using Vsn.Vccb;
+    using WelbeTix.Vccb.Implementation;
+    using Field = Messages.UserAccountMessage.UserAccountMessage.Field<string>;
+
+    [Collection("ContactList")]
+    public class AccountContactsTests
+    {
+        private static Contact Receive(string first, string middle, string last, string company, params string[] numbers)
+        {
+            var voipContact = new UserAccountMessage.VoipClientContact
+            {
+                m_sFirstName = new Field(first),
+                m_sMiddleName = new Field(middle),
+                m_sLastName = new Field(last),
+                m_sCompanyName = new Field(company),
+            };
+            foreach (var number in numbers)
+            {
+                voipContact.m_asPhoneNumber.Add(new Field(number));
+                voipContact.m_aePhoneNrType.Add(new UserAccountMessage.Field<UserAccountMessage.EPhoneNrType>(UserAccountMessage.EPhoneNrType.eMobile));
+            }
+            ContactList.Instance.RemoveAllVoipClientContacts();
+            ((IContacts)Contacts.Instance).AddContact(voipContact);
+            return ContactList.Instance.Collection.Single();
+        }
+
+        [Fact]
+        public void AddContact_ComposesTheNameFromTheFilledParts()
+        {
+            Assert.Equal("Anna Maria Berg", Receive("Anna", "Maria", "Berg", "Acme", "1").Name);
+            Assert.Equal("Anna Berg", Receive("Anna", "", "Berg", "Acme", "1").Name);
+            Assert.Equal("Maria Berg", Receive(null, "Maria", "Berg", null, "1").Name);
+            Assert.Equal("Acme", Receive(null, null, null, "Acme", "1").Name);
+            Assert.Equal("+31201234567", Receive(null, null, null, null, "+31201234567").Name);
+        }
+
+        [Fact]
+        public void AddContact_KeepsEveryNumberWithItsTypeAsAVoipContact()
+        {
+            Contact contact = Receive("Anna", null, null, null, "+31201234567", "+31612345678");
+
+            Assert.Equal(EContactType.VoipContact, contact.eContactType);
+            Assert.Equal(new[] { "+31201234567", "+31612345678" }, contact.ltPhoneNumber.Select(n => n.sPhoneNumber).ToArray());
+            Assert.All(contact.ltPhoneNumber, n => Assert.Equal(EPhoneNumberType.Mobile, n.ePhoneNumberType));
+        }
+
+        [Fact]
+        public void GetByPhoneNr_FindsTheContactWhateverTheNumberIsWritten()
+        {
+            Contact contact = Receive("Anna", null, null, null, "+31 20 123 45 67");
+
+            Assert.Same(contact, ContactList.Instance.GetByPhoneNr("0031201234567"));
+            Assert.Same(contact, ContactList.Instance.GetByPhoneNr("+31-20-1234567"));
+            Assert.Null(ContactList.Instance.GetByPhoneNr("+31201234568"));
+        }
+    }
+}

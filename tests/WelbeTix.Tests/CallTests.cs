@@ -1,0 +1,86 @@
+using System;
+using System.Threading;
+using Vsn.Vccb.Session.Call;
+using WelbeTix.Code;
+using Xunit;
+
+namespace WelbeTix.Tests
+{
+    // ActiveCalls is a singleton: its tests run one after the other in this class.
+    public class ActiveCallsTests
+    {
+        private static void WaitUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void StartVoipCall_KeepsTheContactAndAllowsOneCallAtATime()
+        {
+            ActiveCalls.Instance.EndAllActiveCalls();
+            var contact = new Contact { Name = "Anna" };
+
+            Voip call = ActiveCalls.Instance.StartVoipCall(contact, "+31201234567");
+
+            Assert.Same(call, ActiveCalls.Instance.ActiveVoipCall);
+            Assert.Same(contact, call.ClientReference);
+            Assert.Null(ActiveCalls.Instance.StartVoipCall(contact, "+31207654321"));
+            Assert.Null(ActiveCalls.Instance.StartCallBackCall("+31612345678", "+31207654321", contact));
+            ActiveCalls.Instance.EndAllActiveCalls();
+        }
+
+        [Fact]
+        public void AnEndedCallIsForgotten()
+        {
+            ActiveCalls.Instance.EndAllActiveCalls();
+            Voip call = ActiveCalls.Instance.StartVoipCall(null, "+31201234567");
+
+            call.End(Voip.EndCauseEnum.Normal);
+
+            WaitUntil(() => ActiveCalls.Instance.ActiveVoipCall == null);
+            Assert.NotNull(ActiveCalls.Instance.StartVoipCall(null, "+31201234567"));
+            ActiveCalls.Instance.EndAllActiveCalls();
+        }
+
+        [Fact]
+        public void EndAllActiveCalls_EndsTheCallbackAndForgetsIt()
+        {
+            ActiveCalls.Instance.EndAllActiveCalls();
+            var contact = new Contact { Name = "Bob" };
+            Callback call = ActiveCalls.Instance.StartCallBackCall("+31612345678", "+31207654321", contact);
+            Assert.Same(call, ActiveCalls.Instance.ActiveCallBackCall);
+            Assert.Same(contact, call.ClientReference);
+
+            ActiveCalls.Instance.EndAllActiveCalls();
+
+            Assert.Null(ActiveCalls.Instance.ActiveCallBackCall);
+            WaitUntil(() => call.CurrentState == Callback.StateEnum.StateException);
+        }
+
+        [Fact]
+        public void StartVoipCall_ReturnsNullForANumberWithoutDigits()
+        {
+            ActiveCalls.Instance.EndAllActiveCalls();
+
+            Assert.Null(ActiveCalls.Instance.StartVoipCall(null, "abc"));
+            Assert.Null(ActiveCalls.Instance.ActiveVoipCall);
+        }
+    }
+
+    public class CallTextTests
+    {
+        [Fact]
+        public void EndCauses_HaveTheirOwnTexts()
+        {
+            Assert.Equal("busy", Misc.CallEndCauseToReadableString(Voip.EndCauseEnum.EndCauseBusy));
+            Assert.Equal("you ended the call", Misc.CallEndCauseToReadableString(Voip.EndCauseEnum.Normal));
+            Assert.Equal("no microphone available", Misc.CallEndCauseToReadableString(Voip.EndCauseEnum.CaptureDeviceNotAvailable));
+            Assert.Equal("balance too low", Misc.CallBackEndCauseToReadableString(Callback.EndCauseEnum.EndCauseInsufficientCredit));
+            Assert.Equal("number does not exist", Misc.CallBackEndCauseToReadableString(Callback.EndCauseEnum.EndCauseNoSuchParty));
+        }
+    }
+}
