@@ -156,11 +156,11 @@ namespace WelbeTix.Controls
                 if (e.AutoLoginUrl != string.Empty)
                 {
                     Uri loginUri = new Uri(string.Format(e.AutoLoginUrl), UriKind.Absolute);
-                    this.OpenBrowserForBuyCredits(loginUri);
+                    UIDispatcher.ExecuteAsync(() => this.OpenBrowserForBuyCredits(loginUri));
                 }
                 else
                 {
-                    MessageBoxRT("Error", "The 'buy credit' web address could not be resolved. Please try again later.");
+                    UIDispatcher.ExecuteAsync(() => MessageBoxRT("Error", "The 'buy credit' web address could not be resolved. Please try again later."));
                 }
             }
         }

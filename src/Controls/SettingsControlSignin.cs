@@ -46,6 +46,11 @@ namespace WelbeTix.Controls
 					lock (vsn.ng.synchronization)
 					{
 						Vsn.Vccb.vccb.account.StateChanged += account_StateChanged;
+						if (Vsn.Vccb.vccb.account.IsLoggedOn) // signed in before this control loaded
+						{
+							tblLogonStatus.Text = "Signed in";
+							Vsn.Vccb.vccb.account.CallerId = WelbeTix.Code.Settings.CallerId;
+						}
 					}
 
 					tbUsername.TextChanged += tbUsername_TextChanged;

@@ -153,5 +153,10 @@ namespace Vsn.Vccb.Account.Profile
         public string PhoneNr { get; set; }
         public bool Verified { get; set; }
         public EPhoneNrType PhoneNrType { get; set; }
+
+        /// <summary>One number of the account: the same number of the same type.</summary>
+        public override bool Equals(object obj) => obj is PhoneNrInfo other && other.PhoneNr == PhoneNr && other.PhoneNrType == PhoneNrType;
+
+        public override int GetHashCode() => (PhoneNr ?? "").GetHashCode() ^ PhoneNrType.GetHashCode();
     }
 }

@@ -21,10 +21,6 @@ namespace WelbeTix.Controls
         public SettingsControl()
         {
             InitializeComponent();
-            if (vccb.account.IsLoggedOn)
-            {
-                ShowLoggedIn();
-            }
         }
 
         private void ShowLoggedIn()
@@ -36,6 +32,8 @@ namespace WelbeTix.Controls
                 this.AccountOverviewControl.UserName = string.Format("Username: {0}", vccb.account.DisplayName);
                 this.AccountOverviewControl.Provider = string.Format("Provider: {0}", vccb.account.WxxProductNr);
                 this.AccountOverviewControl.CurrentCallerId = Settings.CallerId;
+                vccb.account.BalanceChangedEvt += SettingsAccountOverviewControl.settingsAccountOverViewControl.account_BalanceChangedEvt;
+                ContactList.Instance.Changed += SettingsAccountOverviewControl.settingsAccountOverViewControl.ContactList_Changed;
             });
         }
 
@@ -91,6 +89,10 @@ namespace WelbeTix.Controls
                 {
                     vccb.account.SignedInEvent += account_SignedInEvent;
                     vccb.account.SignedOut += account_SignedOut;
+                    if (vccb.account.IsLoggedOn) // signed in before this control loaded
+                    {
+                        ShowLoggedIn();
+                    }
 
                     TheSettingsControl = this;
                 }

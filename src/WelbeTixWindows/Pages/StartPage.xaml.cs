@@ -83,6 +83,10 @@ namespace WelbeTix.Pages
             {
                 ContactList.Instance.Changed += ContactList_Changed;
                 vccb.account.StateChanged += Account_StateChanged;
+                if (vccb.state.AccountState == State.AccountStateEnum.SignedIn)
+                {
+                    theRecentlyCalledContactsControl.BindHistory();
+                }
             }
             _Timer.Tick += _Timer_Tick;
             theSettingsControl.TheCallControl = theCallControl;
@@ -93,10 +97,6 @@ namespace WelbeTix.Pages
                 {
                     UIDispatcher.ExecuteAsync(() => Frame.Navigate(typeof(VersionInfoPage)));
                 }
-            }
-            if (vccb.state.AccountState == State.AccountStateEnum.SignedIn)
-            {
-                theRecentlyCalledContactsControl.BindHistory();
             }
             int Count = ContactList.Instance.Collection.Count();
             UIDispatcher.ExecuteAsync(() =>
