@@ -34,6 +34,7 @@ namespace WelbeTix.Code
         public void Show()
         {
             TaskPane.Height = App.m_window.Bounds.Height;
+            _popup.HorizontalOffset = App.m_window.Bounds.Width - TaskPane.Width;
 
             _popup.XamlRoot = ((MainWindow)App.m_window).contenFrame!.XamlRoot;
             _popup.IsOpen = true;
