@@ -102,6 +102,7 @@ namespace WelbeTix.Pages
                                     break;
                                 case Callback.StateEnum.StateConnected:
                                     this.theCallBackControl.CallStateASide = Code.Misc.CallBackCallStateToReadableString(_theActiveCall);
+                                    StartCallTimer();
                                     break;
                                 case Callback.StateEnum.StateException:
                                     // show the endcause and the fact that the A side has hung up 

@@ -285,10 +285,10 @@ namespace Vsn.Vccb.Session.Call
                     (800, () => SetState(StateEnum.StateCallingAMsg)),
                     (1000, () => SetState(StateEnum.StateRingingOriginate)),
                     (1500, () => SetState(StateEnum.StatePlayAnnAMsg)),
-                    (1500, () => SetState(StateEnum.StateConnectA)),
                     (800, () => SetState(StateEnum.StateConnectB)),
                     (1000, () => SetState(StateEnum.StateRingingDestination)),
                     (1500, () => SetState(StateEnum.StatePlayAnnBMsg)),
+                    (1500, () => SetState(StateEnum.StateConnectA)),
                     (1500, () =>
                     {
                         _Clock.Connect();

@@ -184,9 +184,11 @@ namespace WelbeTix.Code
                 case Callback.StateEnum.StateConnectedDestination:
                     return "connected";
                 case Callback.StateEnum.StateEnded:
+                case Callback.StateEnum.StateException:
                     return String.Format("{0}: {1}", 
                         ErrorServerInfo.Instance.GetHeader("Ended"), 
                         ErrorServerInfo.Instance.GetMediumText(Misc.CallBackEndCauseToReadableString(cbCall.EndCause)));
+                case Callback.StateEnum.StateInitial:
                 case Callback.StateEnum.StateSettingUp:
                     return "Setting up call";
                 default:

@@ -105,7 +105,7 @@ namespace WelbeTix.Controls
         void ITimers.Expired(object SystemReference, object ClientReference)
         {
             _TimerSystemReference = null;
-            FromHold = true;
+            FromHold = KeyHold != null; // only a key with a hold action swallows its click
             PointerRoutedEventArgs routedEventArgs = ClientReference as PointerRoutedEventArgs;
             UIDispatcher.ExecuteAsync(() => ExecuteKeyHold(routedEventArgs));
         }
