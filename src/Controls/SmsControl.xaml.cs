@@ -160,6 +160,9 @@ namespace WelbeTix.Controls
                 SmsContact = contact;
                 TheSmsComposeControl.InitOtherPartyNumbers(contact.ltPhoneNumber, phoneNumber);
                 TheSmsComposeControl.InitSmsComposeControl(contact, this);
+                // this control's Loaded runs before the page's Loaded that calls InitSmsControl
+                if (IsLoaded && SmsContact.Name != null)
+                    Dbs.History.Sms.Get.Start(null, this, out _, SmsContact.Name, Convert.ToInt16(SmsContact.eContactType));
                 if (SmsContact.Name != null && phoneNumber == "")
                     Dbs.Settings.SmsOtherParty.Get.Start(null, this, out _, SmsContact.Name);
             }

@@ -90,7 +90,7 @@ namespace WelbeTix.Pages
                     Dbs.History.Call.Delete.Start(
                         null,
                         this,
-                        out _SysRef,
+                        out _SysRefDel,
                         _Contact.Name,
                         (short)_Contact.eContactType);
                 }
@@ -140,7 +140,7 @@ namespace WelbeTix.Pages
             _PhoneNumber = parameters[1] as string;
 
             lbPhoneNumbers.DataContext = _Contact;
-            lbPhoneNumbers.SelectedIndex = lbPhoneNumbers.Items.IndexOf(_PhoneNumber);
+            lbPhoneNumbers.SelectedItem = _Contact.ltPhoneNumber.Find(p => p.sPhoneNumber == _PhoneNumber);
             
             lock (ng.synchronization)
             {

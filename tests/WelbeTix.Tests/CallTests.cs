@@ -59,6 +59,7 @@ namespace WelbeTix.Tests
 
             Assert.Null(ActiveCalls.Instance.ActiveCallBackCall);
             WaitUntil(() => call.CurrentState == Callback.StateEnum.StateException);
+            Assert.Equal("Ended: you ended the call", Misc.CallBackCallStateToReadableString(call));
         }
 
         [Fact]
@@ -81,6 +82,7 @@ namespace WelbeTix.Tests
             Assert.Equal("no microphone available", Misc.CallEndCauseToReadableString(Voip.EndCauseEnum.CaptureDeviceNotAvailable));
             Assert.Equal("balance too low", Misc.CallBackEndCauseToReadableString(Callback.EndCauseEnum.EndCauseInsufficientCredit));
             Assert.Equal("number does not exist", Misc.CallBackEndCauseToReadableString(Callback.EndCauseEnum.EndCauseNoSuchParty));
+            Assert.Equal("Setting up call", Misc.CallBackCallStateToReadableString(new Callback()));
         }
     }
 }

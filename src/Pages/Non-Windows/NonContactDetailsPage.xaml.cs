@@ -206,7 +206,7 @@ namespace WelbeTix.Pages
                 }
                 else
                 {
-                    Dbs.History.Call.Delete.Start(null, this, out _SysRef, _Contact.Name, (short)_Contact.eContactType);
+                    Dbs.History.Call.Delete.Start(null, this, out _SysRefDel, _Contact.Name, (short)_Contact.eContactType);
                 }
             };
             dialog.SecondaryButtonClick += (sender, args) =>

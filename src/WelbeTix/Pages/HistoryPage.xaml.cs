@@ -455,7 +455,7 @@ namespace WelbeTix.Pages
                 if (callInfo != null || smsInfo != null)
                 {
                     if (conversation)
-                        Dbs.History.Sms.Delete.Start(null/*activity*/, (Dbs.History.Sms.IDelete)this, out _SysRefConversationDel, smsInfo.OtherParty, smsInfo.OtherPartyType);
+                        Dbs.History.Sms.Delete.Start(null/*activity*/, (Dbs.History.Sms.IDelete)this, out _SysRefConversationDel, smsInfo.OtherPartyId, smsInfo.OtherPartyType);
                     else
                         Dbs.History.Call.Delete.Start(null/*activity*/, (Dbs.History.Call.IDelete)this, out _SysRefDel, callInfo.CallId);
                 }
