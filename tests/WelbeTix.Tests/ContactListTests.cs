@@ -61,6 +61,26 @@ namespace WelbeTix.Tests
         }
     }
 
+    public class CallHistoryItemTests
+    {
+        [Fact]
+        public void PhoneNrType_IsTheTypeOfTheCalledNumberInTheContact()
+        {
+            var contact = new Contact { Name = "Anna" };
+            contact.ltPhoneNumber.Add(new ContactPhoneNumber(EPhoneNumberType.Work, "+31201234567"));
+            contact.ltPhoneNumber.Add(new ContactPhoneNumber(EPhoneNumberType.Mobile, "+31612345678"));
+            string TypeOf(string number) => new WelbeTix.Controls.CallHistoryControl.CallItem
+            {
+                Call = new Dbs.History.Call.Record { OtherParty = number },
+                Contact = contact
+            }.PhoneNrType;
+
+            Assert.Equal("Mobile", TypeOf("+31612345678"));
+            Assert.Equal("Work", TypeOf("+31201234567"));
+            Assert.Equal("Home", TypeOf("+31999999999"));
+        }
+    }
+
     public class ConverterTests
     {
         [Fact]
