@@ -354,21 +354,13 @@ namespace WelbeTix
 
         void OnActivatedEvent(object sender, AppActivationArguments args)
         {
-            // Raised on a background thread for an activation redirected by Program.Main.
+            // Raised in the running instance (Welbetix.Init has run), on a background thread, for an activation
+            // redirected by Program.Main.
             m_window.DispatcherQueue.TryEnqueue(() => OnActivated(args));
         }
 
         void OnActivated(AppActivationArguments args)
         {
-            var p = args.Data as Windows.ApplicationModel.Activation.IActivatedEventArgs;
-            if (p != null)
-            {
-                if (p.PreviousExecutionState != Windows.ApplicationModel.Activation.ApplicationExecutionState.Running)
-                {
-                    Welbetix.Init(App.AppName, App.AppVersion.Major, App.AppVersion.Minor, App.AppVersion.Build);
-                }
-            }
-
             var rootFrame = (m_window as MainWindow).contenFrame;
             // Do not repeat app initialization when the Window already has content
             if (rootFrame == null)
