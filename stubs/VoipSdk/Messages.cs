@@ -12,7 +12,7 @@ namespace Messages
     {
         public static class Result
         {
-            public enum EResultCode { eOk }
+            public enum EResultCode { }
         }
     }
 }
@@ -31,7 +31,8 @@ namespace Messages.UserAccountMessage
             public static implicit operator T(Field<T> field) => field == null ? default : field.Value;
         }
 
-        public enum EPhoneNrType { eOther, eHome, eWork, eMobile }
+        // The app reads these as numbers (0 other, 3 mobile): eMobile keeps its value.
+        public enum EPhoneNrType { eOther, eMobile = 3 }
 
         /// <summary>A contact from the user's account on the maker's server.</summary>
         public class VoipClientContact

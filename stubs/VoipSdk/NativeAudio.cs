@@ -47,9 +47,7 @@ namespace NativeAudio
 
     public static class Environment
     {
-        internal static VoipCommonCodeBase.Extension.AudioExtension Audio { get; private set; }
-
-        public static void Start(VoipCommonCodeBase.Extension.AudioExtension audio) { Audio = audio; }
+        public static void Start(VoipCommonCodeBase.Extension.AudioExtension audio) { }
     }
 
     /// <summary>One audio stream. An owner that is also an IEnvironment gives the lock and trace used for its callbacks.</summary>

@@ -173,11 +173,7 @@ namespace Vsn.Ng.Connections.Vtp
     public static class VtpSettings
     {
         [DataContract]
-        public class Proxy
-        {
-            [DataMember] public string Host { get; set; }
-            [DataMember] public int Port { get; set; }
-        }
+        public class Proxy { }
     }
 }
 

@@ -65,7 +65,6 @@ namespace Vsn.Vccb
         internal static IStorage Storage { get; private set; }
         internal static IVisual Visual { get; private set; }
         internal static IContacts Contacts { get; private set; }
-        internal static Vsn.Ng.Connections.Vtp.ISettings VtpSettings { get; private set; }
 
         /// <summary>Keeps the app's implementations; the connection server name is the one the app chose.</summary>
         public static void Start(string connectionServer, IMisc misc, IStorage storage, IVisual visual, IContacts contacts,
@@ -78,7 +77,6 @@ namespace Vsn.Vccb
                 Storage = storage;
                 Visual = visual;
                 Contacts = contacts;
-                VtpSettings = vtpSettings;
                 global::vsn.ng.logtrace.Trace("vccb started, connection server {0}", connectionServer);
             }
         }
@@ -118,9 +116,7 @@ namespace Vsn.Vccb
     {
         public static Time Instance { get; } = new Time();
 
-        internal ITime Clock { get; private set; }
-
-        public void Init(ITime time) { Clock = time; }
+        public void Init(ITime time) { }
     }
 
     public interface IMisc

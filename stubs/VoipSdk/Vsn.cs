@@ -3,7 +3,6 @@
 #pragma warning disable CS8981 // the maker's lower-case type names (vsn.ng, vccb, logtrace, ...)
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
