@@ -65,6 +65,11 @@ namespace WelbeTix.Pages
                             ActiveCallPopupControl.Instance.Show(_theActiveCall);
                         }
                     }
+                    else if ((ActiveCalls.Instance.ActiveVoipCall ?? (object)ActiveCalls.Instance.ActiveCallBackCall) is object runningCall)
+                    {
+                        // this page holds no call of its own: the call that is still running goes back to the popup
+                        ActiveCallPopupControl.Instance.Show(runningCall);
+                    }
                 }
             }
         }
@@ -128,6 +133,8 @@ namespace WelbeTix.Pages
 
                         if (_theActiveCall != null)
                         {
+                            _NavigationParameter.Call = _theActiveCall; // going forward to this page shows this call again
+
                             // show this callback control and attach event handlers
                             this.theCallBackControl.Status = "Setting up callback call...";
                             this.theCallBackControl.CallStateASide = Code.Misc.CallBackCallStateToReadableString(_theActiveCall);

@@ -84,5 +84,28 @@ namespace WelbeTix.Tests
             Assert.Equal("number does not exist", Misc.CallBackEndCauseToReadableString(Callback.EndCauseEnum.EndCauseNoSuchParty));
             Assert.Equal("Setting up call", Misc.CallBackCallStateToReadableString(new Callback()));
         }
+
+        [Fact]
+        public void CallbackAnnouncement_HasItsText()
+        {
+            // the text is read when the state is reported, as ActiveCallBackPage does
+            string text = null;
+            var announced = new ManualResetEventSlim();
+            var call = new Callback();
+            call.StateChanged += (s, e) =>
+            {
+                if (call.CurrentState == Callback.StateEnum.StatePlayAnnAMsg)
+                {
+                    text = Misc.CallBackCallStateToReadableString(call);
+                    announced.Set();
+                }
+            };
+
+            Assert.True(call.Start("+31612345678", "+31207654321", null));
+            Assert.True(announced.Wait(10000));
+            call.End();
+
+            Assert.Equal("playing announcement...", text);
+        }
     }
 }

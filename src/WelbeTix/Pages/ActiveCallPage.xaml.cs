@@ -51,6 +51,11 @@ namespace WelbeTix.Pages
                 {
                     ActiveCallPopupControl.Instance.Show(_theActiveCall);
                 }
+                else if (_theActiveCall == null && (ActiveCalls.Instance.ActiveVoipCall ?? (object)ActiveCalls.Instance.ActiveCallBackCall) is object runningCall)
+                {
+                    // this page holds no call of its own: the call that is still running goes back to the popup
+                    ActiveCallPopupControl.Instance.Show(runningCall);
+                }
             } }            
         }
 
@@ -93,11 +98,16 @@ namespace WelbeTix.Pages
                     _theActiveCall = WelbeTix.Code.ActiveCalls.Instance.StartVoipCall(_NavigationParameter.Contact, _NavigationParameter.Destination);
                     if (_theActiveCall != null)
                     {
+                        _NavigationParameter.Call = _theActiveCall; // going forward to this page shows this call again
                         var contact = (_theActiveCall.ClientReference as Contact);
                         tbCaption.Text = "Calling " + contact?.Name;
                         ActiveCallControl.TheActiveCallControl.OtherPartyName = _theActiveCall.Number;
                         ActiveCallControl.TheActiveCallControl.Status = "Setting up call";
                         AttachEventHandlers(_theActiveCall);
+
+                        // the device control loaded before this page: apply the stored devices to the call just started
+                        ActiveCallControl_RenderDeviceChanged(this, EventArgs.Empty);
+                        ActiveCallControl_CaptureDeviceChanged(this, EventArgs.Empty);
                     }
                     else
                     {

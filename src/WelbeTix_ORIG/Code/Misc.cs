@@ -191,6 +191,9 @@ namespace WelbeTix.Code
                 case Callback.StateEnum.StateInitial:
                 case Callback.StateEnum.StateSettingUp:
                     return "Setting up call";
+                case Callback.StateEnum.StatePlayAnnAMsg:
+                case Callback.StateEnum.StatePlayAnnBMsg:
+                    return "playing announcement...";
                 default:
                     return String.Format("unknown call state {0}", cbCall.CurrentState);
             }

@@ -14,16 +14,15 @@ namespace WelbeTix.Controls
         public NetworkQualityControl()
         {
             this.InitializeComponent();
-        }
 
-        ImageSource[] Qualitylevels = new ImageSource[6];
-        private void UserControl_Loaded(object sender, RoutedEventArgs e)
-        {
+            // the images are built before the first Quality can be set (a page sets it before this control loads)
             for (int i = 0; i < Qualitylevels.Length; i++)
             {
                 Qualitylevels[i] = new BitmapImage(new Uri(string.Format("ms-appx:///images/signal/signal.{0}.png", i), UriKind.RelativeOrAbsolute));
             }
         }
+
+        ImageSource[] Qualitylevels = new ImageSource[6];
 
         public int Quality
         { 
