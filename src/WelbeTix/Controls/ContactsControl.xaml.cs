@@ -63,6 +63,15 @@ namespace WelbeTix.Controls
             Misc.Navigate(typeof(ContactDetailsPage), parameter);
         }
 
+        private void AllContacts_RightTapped(object sender, Microsoft.UI.Xaml.Input.RightTappedRoutedEventArgs e)
+        {
+            // A right-click selects the contact, so the app bar offers Pin / Unpin
+            if ((e.OriginalSource as FrameworkElement)?.DataContext is Contact contact)
+            {
+                AllContacts.SelectedItem = contact;
+            }
+        }
+
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             cvs1.Source = null;
