@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net.NetworkInformation;
 using Vsn.Enums;
 using Vsn.Vccb.Account.Profile;
 using Contact = Messages.UserAccountMessage.UserAccountMessage.VoipClientContact;
@@ -31,8 +32,25 @@ namespace Vsn.Vccb
         public event EventHandler<StateChangedEventArgs> StateChanged;
         public event EventHandler SignedInEvent;
         public event EventHandler SignedOut;
-        public event BalanceChangedEventHandler BalanceChangedEvt;
 
+        /// <summary>While signed in, a handler added is also called at once (from another thread) with the balance.</summary>
+        public event BalanceChangedEventHandler BalanceChangedEvt
+        {
+            add
+            {
+                lock (global::vsn.ng.synchronization)
+                {
+                    _BalanceChanged += value;
+                    if (IsLoggedOn) Later.Run(() => IsLoggedOn, (0, () => value?.Invoke(_Balance)));
+                }
+            }
+            remove { lock (global::vsn.ng.synchronization) _BalanceChanged -= value; }
+        }
+
+        // The account server's caller IDs per user name, kept while the app runs (the user server's requests update them).
+        private static readonly Dictionary<string, List<PhoneNrInfo>> _ServerPhoneNrs = new Dictionary<string, List<PhoneNrInfo>>();
+
+        private BalanceChangedEventHandler _BalanceChanged;
         private object _Attempt;
         private decimal _Balance = 10.00m;
         private bool _TwoFactorByPhoneNumber;
@@ -46,8 +64,9 @@ namespace Vsn.Vccb
         public string CallerId { get; set; } = "";
         public List<PhoneNrInfo> PhoneNrs { get; } = new List<PhoneNrInfo>();
 
-        /// <summary>Signs in from another thread: signingIn, then signedIn + SignedInEvent, the account server's
-        /// contacts and a balance. An empty user name or password hash ends in Idle without sign-in.</summary>
+        /// <summary>Signs in from another thread: signingIn, then signedIn + SignedInEvent, the user's caller IDs,
+        /// the account server's contacts and a balance. An empty user name or password hash ends in Idle without
+        /// sign-in; so does no network connection, with the connection-error box.</summary>
         public void Logon(string username, string passwordHash)
         {
             lock (global::vsn.ng.synchronization)
@@ -60,6 +79,12 @@ namespace Vsn.Vccb
                     (1000, () =>
                     {
                         _Attempt = null;
+                        if (!NetworkInterface.GetIsNetworkAvailable())
+                        {
+                            SetState(State.AccountStateEnum.Idle, StateChangedEventArgs.StateEnum.Idle);
+                            vccb.Visual?.ConnectErrorMessageBox("Connection error", $"Cannot connect to {vccb.connection?.Server}: this computer has no network connection.");
+                            return;
+                        }
                         if (!valid)
                         {
                             SetState(State.AccountStateEnum.Idle, StateChangedEventArgs.StateEnum.Idle);
@@ -68,11 +93,13 @@ namespace Vsn.Vccb
                         }
                         IsLoggedOn = true;
                         DisplayName = username;
+                        PhoneNrs.Clear();
+                        PhoneNrs.AddRange(ServerPhoneNrs(username).ConvertAll(p => new PhoneNrInfo { PhoneNr = p.PhoneNr, Verified = p.Verified, PhoneNrType = p.PhoneNrType }));
                         SetState(State.AccountStateEnum.SignedIn, StateChangedEventArgs.StateEnum.signedIn);
                         vccb.Misc?.UpdateTileLogon();
                         SignedInEvent?.Invoke(this, EventArgs.Empty);
                         SendContacts();
-                        Later.Run(() => IsLoggedOn, (1000, () => BalanceChangedEvt?.Invoke(_Balance)));
+                        Later.Run(() => IsLoggedOn, (1000, () => _BalanceChanged?.Invoke(_Balance)));
                     }));
             }
         }
@@ -122,7 +149,14 @@ namespace Vsn.Vccb
         {
             if (amount <= 0) return;
             _Balance -= amount;
-            BalanceChangedEvt?.Invoke(_Balance);
+            _BalanceChanged?.Invoke(_Balance);
+        }
+
+        /// <summary>The account server's caller-ID list of a user name (called under the framework lock).</summary>
+        internal static List<PhoneNrInfo> ServerPhoneNrs(string username)
+        {
+            if (!_ServerPhoneNrs.TryGetValue(username ?? "", out var list)) _ServerPhoneNrs[username ?? ""] = list = new List<PhoneNrInfo>();
+            return list;
         }
 
         private void SetState(State.AccountStateEnum accountState, StateChangedEventArgs.StateEnum newState)

@@ -42,7 +42,10 @@ namespace Vsn.Vccb.Portal.ConnectionServer.UserServer
                 else if (vccb.account.PhoneNrs.Exists(p => Request.Digits(p.PhoneNr) == digits))
                     itf.IAddPhoneNrFailed(request, clientReference, "EAddPhoneNumberResult." + AddResult.eatheExistingNumber, (int)AddResult.eatheExistingNumber);
                 else
+                {
+                    CAccount.ServerPhoneNrs(username).Add(new PhoneNrInfo { PhoneNr = "+" + digits, PhoneNrType = type });
                     itf.IAddPhoneNrSuccess(request, clientReference, digits, false);
+                }
             });
             return true;
         }
@@ -59,7 +62,11 @@ namespace Vsn.Vccb.Portal.ConnectionServer.UserServer
             if (itf == null || string.IsNullOrEmpty(username)) return false;
             var request = new Request();
             systemReference = request;
-            request.Answer(() => itf.IDeletePhoneNrSuccess(request, clientReference));
+            request.Answer(() =>
+            {
+                CAccount.ServerPhoneNrs(username).RemoveAll(p => Request.Digits(p.PhoneNr) == Request.Digits(phoneNr));
+                itf.IDeletePhoneNrSuccess(request, clientReference);
+            });
             return true;
         }
     }
@@ -131,7 +138,11 @@ namespace Vsn.Vccb.Portal.ConnectionServer.UserServer.VerificationServer
             bool valid = code != null && code.Length >= 4 && code.Length <= 8 && Request.Digits(code) == code;
             request.Answer(() =>
             {
-                if (valid) itf.IValidateCodeSuccess(request, clientReference);
+                if (valid)
+                {
+                    CAccount.ServerPhoneNrs(username).ForEach(p => p.Verified |= Request.Digits(p.PhoneNr) == Request.Digits(phoneNr));
+                    itf.IValidateCodeSuccess(request, clientReference);
+                }
                 else itf.IValidateCodeFailed(request, clientReference, EError.eInvalidCode, "Invalid code");
             });
             return true;
@@ -201,7 +212,11 @@ namespace Vsn.Vccb.Session
             if (itf == null || _Connection == null) return false;
             _Request = new Request();
             global::vsn.ng.logtrace.Trace("feedback from {0} (issue type {1}) to {2}: {3}", username, issueType, _Connection.Server, description);
-            _Request.Answer(() => itf.Success(), 1000);
+            _Request.Answer(() =>
+            {
+                if (vccb.account.IsLoggedOn) itf.Success();
+                else itf.Failed("Not signed in");
+            }, 1000);
             return true;
         }
 
