@@ -137,11 +137,6 @@ namespace Vsn.Ng.Misc
         internal static string CallingCode(ECountry country) => country switch
         {
             ECountry.Netherlands => "31",
-            ECountry.Belgium => "32",
-            ECountry.France => "33",
-            ECountry.Germany => "49",
-            ECountry.UnitedKingdom => "44",
-            ECountry.UnitedStates => "1",
             _ => "",
         };
     }

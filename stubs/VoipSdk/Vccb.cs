@@ -197,12 +197,7 @@ namespace Vsn.Enums
     /// <summary>Countries by ISO 3166 numeric code (the app selects its country list by this number).</summary>
     public enum ECountry
     {
-        Belgium = 56,
-        France = 250,
-        Germany = 276,
         Netherlands = 528,
-        UnitedKingdom = 826,
-        UnitedStates = 840,
     }
 }
 
