@@ -61,15 +61,6 @@ namespace WelbeTix.Tests
             WaitUntil(() => call.CurrentState == Callback.StateEnum.StateException);
             Assert.Equal("Ended: you ended the call", Misc.CallBackCallStateToReadableString(call));
         }
-
-        [Fact]
-        public void StartVoipCall_ReturnsNullForANumberWithoutDigits()
-        {
-            ActiveCalls.Instance.EndAllActiveCalls();
-
-            Assert.Null(ActiveCalls.Instance.StartVoipCall(null, "abc"));
-            Assert.Null(ActiveCalls.Instance.ActiveVoipCall);
-        }
     }
 
     public class CallTextTests

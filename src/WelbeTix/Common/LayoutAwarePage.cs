@@ -16,33 +16,13 @@ namespace WelbeTix.Common
     /// <see cref="OnNavigatedTo"/>, i.e. before the page's Loaded event, and <see cref="SaveState"/> from
     /// <see cref="OnNavigatedFrom"/>;</item>
     /// <item>offers <see cref="GoBack"/> as the Click handler of the pages' back buttons;</item>
-    /// <item>goes back / forward in the frame on the mouse's XButton1 / XButton2;</item>
-    /// <item>switches the "ApplicationViewStates" visual states the pages declare (FullScreenLandscape, Filled,
-    /// FullScreenPortrait, Snapped) by the page's size.</item>
+    /// <item>goes back / forward in the frame on the mouse's XButton1 / XButton2.</item>
     /// </list>
     /// </summary>
     public class LayoutAwarePage : Page
     {
-        #region Visual states
-
-        private const string FullScreenLandscapeState = "FullScreenLandscape";
-        private const string FilledState = "Filled";
-        private const string FullScreenPortraitState = "FullScreenPortrait";
-        private const string SnappedState = "Snapped";
-
-        /// <summary>Below this width the page is shown "Snapped".</summary>
-        private const double SnappedMaxWidth = 500.0;
-
-        /// <summary>A landscape page below this width is shown "Filled".</summary>
-        private const double FilledMaxWidth = 1024.0;
-
-        private string _ViewState;
-
-        #endregion
-
         public LayoutAwarePage()
         {
-            SizeChanged += LayoutAwarePage_SizeChanged;
             // handledEventsToo: the mouse buttons navigate wherever on the page they are pressed
             AddHandler(PointerPressedEvent, new PointerEventHandler(LayoutAwarePage_PointerPressed), true);
         }
@@ -170,40 +150,6 @@ namespace WelbeTix.Common
                     }
                 }
             }
-        }
-
-        #endregion
-
-        #region Visual state switching
-
-        private void LayoutAwarePage_SizeChanged(object sender, SizeChangedEventArgs e)
-        {
-            using (CLogTrace.FunctionEntry(0))
-            {
-                string viewState = DetermineVisualState(e.NewSize.Width, e.NewSize.Height);
-                if (viewState != _ViewState)
-                {
-                    _ViewState = viewState;
-                    VisualStateManager.GoToState(this, viewState, false);
-                }
-            }
-        }
-
-        private static string DetermineVisualState(double width, double height)
-        {
-            if (width < SnappedMaxWidth)
-            {
-                return SnappedState;
-            }
-            if (height > width)
-            {
-                return FullScreenPortraitState;
-            }
-            if (width < FilledMaxWidth)
-            {
-                return FilledState;
-            }
-            return FullScreenLandscapeState;
         }
 
         #endregion
