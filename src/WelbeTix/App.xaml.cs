@@ -355,8 +355,15 @@ namespace WelbeTix
         void OnActivatedEvent(object sender, AppActivationArguments args)
         {
             // Raised in the running instance (Welbetix.Init has run), on a background thread, for an activation
-            // redirected by Program.Main.
-            m_window.DispatcherQueue.TryEnqueue(() => OnActivated(args));
+            // redirected by Program.Main. args reads from the redirecting process, which exits once this returns:
+            // wait until OnActivated has read it on the UI thread.
+            using (var handled = new System.Threading.ManualResetEventSlim())
+            {
+                if (m_window.DispatcherQueue.TryEnqueue(() => { try { OnActivated(args); } finally { handled.Set(); } }))
+                {
+                    handled.Wait();
+                }
+            }
         }
 
         void OnActivated(AppActivationArguments args)
@@ -381,6 +388,9 @@ namespace WelbeTix
             }
             else
             {
+                // the running window comes forward (the paths below return before the Activate at the end)
+                m_window.Activate();
+
                 if (args.Kind == ExtendedActivationKind.Launch)
                 {
                     var launchArgs = (Windows.ApplicationModel.Activation.ILaunchActivatedEventArgs)args.Data;
