@@ -77,7 +77,10 @@ namespace WelbeTix.Controls
             }
             else
             {
+                lvPhoneNumbers.IsEnabled = false;
                 UpdateUIButtons();
+
+                lvPhoneNumbers.Items.Clear();
             }
 
             if (Settings.LastCallbackSelected != "" && VerifiedNumbers.Contains(Settings.LastCallbackSelected))
@@ -181,6 +184,12 @@ namespace WelbeTix.Controls
                             return;
                         }
 
+                        if (VerifiedNumbers.Count == 0)
+                        {
+                            MessageBoxRT("No verified number", "Please add and verify a Caller ID to receive the callback on.");
+                            return;
+                        }
+
                         aNr = btnCallback.SubTitle;
 
                         string bNr = tbPhoneNumber.Text;
@@ -236,7 +245,7 @@ namespace WelbeTix.Controls
         {
             try
             {
-                var capture = new Windows.Media.Capture.MediaCapture();
+                using var capture = new Windows.Media.Capture.MediaCapture();
                 var settings = new Windows.Media.Capture.MediaCaptureInitializationSettings
                 {
                     StreamingCaptureMode = Windows.Media.Capture.StreamingCaptureMode.Audio

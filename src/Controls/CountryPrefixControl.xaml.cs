@@ -161,7 +161,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 466, Prefix = "+223", Name = "Mali" });
                 Countries.Add(new CountryPrefix { IsoCode = 470, Prefix = "+356", Name = "Malta" });
                 Countries.Add(new CountryPrefix { IsoCode = 584, Prefix = "+692", Name = "Marshall Islands" });
-                Countries.Add(new CountryPrefix { IsoCode = 474, Prefix = "+956", Name = "Martinique" });
+                Countries.Add(new CountryPrefix { IsoCode = 474, Prefix = "+596", Name = "Martinique" });
                 Countries.Add(new CountryPrefix { IsoCode = 478, Prefix = "+222", Name = "Mauritania" });
                 Countries.Add(new CountryPrefix { IsoCode = 480, Prefix = "+230", Name = "Mauritius" });
                 Countries.Add(new CountryPrefix { IsoCode = 175, Prefix = "+269", Name = "Mayotte" });
@@ -175,7 +175,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 504, Prefix = "+212", Name = "Morocco" });
                 Countries.Add(new CountryPrefix { IsoCode = 508, Prefix = "+258", Name = "Mozambique" });
                 Countries.Add(new CountryPrefix { IsoCode = 104, Prefix = "+95", Name = "Myanmar" });
-                Countries.Add(new CountryPrefix { IsoCode = 516, Prefix = "+261", Name = "Namibia" });
+                Countries.Add(new CountryPrefix { IsoCode = 516, Prefix = "+264", Name = "Namibia" });
                 Countries.Add(new CountryPrefix { IsoCode = 520, Prefix = "+674", Name = "Nauru" });
                 Countries.Add(new CountryPrefix { IsoCode = 524, Prefix = "+977", Name = "Nepal" });
                 Countries.Add(new CountryPrefix { IsoCode = 528, Prefix = "+31", Name = "Netherlands" });
@@ -234,7 +234,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 736, Prefix = "+249", Name = "Sudan" });
                 Countries.Add(new CountryPrefix { IsoCode = 740, Prefix = "+597", Name = "Suriname" });
                 Countries.Add(new CountryPrefix { IsoCode = 744, Prefix = "+47", Name = "Svalbard and Jan Mayen" });
-                Countries.Add(new CountryPrefix { IsoCode = 728, Prefix = "+249", Name = "South Sudan" });
+                Countries.Add(new CountryPrefix { IsoCode = 728, Prefix = "+211", Name = "South Sudan" });
                 Countries.Add(new CountryPrefix { IsoCode = 748, Prefix = "+268", Name = "Swaziland" });
                 Countries.Add(new CountryPrefix { IsoCode = 752, Prefix = "+46", Name = "Sweden" });
                 Countries.Add(new CountryPrefix { IsoCode = 756, Prefix = "+41", Name = "Switzerland" });
@@ -264,7 +264,7 @@ namespace WelbeTix.Controls
                 Countries.Add(new CountryPrefix { IsoCode = 336, Prefix = "+39", Name = "Vatican City State (Holy See)" });
                 Countries.Add(new CountryPrefix { IsoCode = 862, Prefix = "+58", Name = "Venezuela" });
                 Countries.Add(new CountryPrefix { IsoCode = 704, Prefix = "+84", Name = "Vietnam" });
-                Countries.Add(new CountryPrefix { IsoCode = 92, Prefix = "+1248", Name = "Virgin Islands (British)" });
+                Countries.Add(new CountryPrefix { IsoCode = 92, Prefix = "+1284", Name = "Virgin Islands (British)" });
                 Countries.Add(new CountryPrefix { IsoCode = 850, Prefix = "+1340", Name = "Virgin Islands (US)" });
                 Countries.Add(new CountryPrefix { IsoCode = 876, Prefix = "+681", Name = "Wallis and Futuna" });
                 Countries.Add(new CountryPrefix { IsoCode = 732, Prefix = "+212", Name = "Western Sahara" });

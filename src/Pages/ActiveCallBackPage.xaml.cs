@@ -57,6 +57,10 @@ namespace WelbeTix.Pages
             {
                 using (CLogTrace.FunctionEntry())
                 {
+                    // the page is left: the popup follows the call, pageRoot_Loaded attaches again on return
+                    DetachEventHandlers(_theActiveCall);
+                    StopCallTimer();
+
                     if (_theActiveCall != null)
                     {
                         if (_theActiveCall.CurrentState != Callback.StateEnum.StateException)

@@ -17,6 +17,10 @@ namespace WelbeTix.Tests
             Assert.Equal("+371", Prefix("Latvia"));
             Assert.Equal("+500", Prefix("South Georgia and the South Sandwich Islands"));
             Assert.Equal("+31", Prefix("Netherlands"));
+            Assert.Equal("+264", Prefix("Namibia"));
+            Assert.Equal("+596", Prefix("Martinique"));
+            Assert.Equal("+211", Prefix("South Sudan"));
+            Assert.Equal("+1284", Prefix("Virgin Islands (British)"));
             Assert.All(countries, c => Assert.Matches(@"^\+\d+$", c.Prefix));
             Assert.Equal(countries.Count, countries.Select(c => c.IsoCode).Distinct().Count());
         }

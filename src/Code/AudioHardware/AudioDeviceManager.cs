@@ -111,6 +111,7 @@ namespace WelbeTix.Code.AudioHardware
 
                 if(args.Role == AudioDeviceRole.Communications)
                 {
+                    CaptureDevices.ForEach(x => x.IsDefaultCommunicationDevice = x.Id == args.Id);
                     vsn.ng.threadpool.StartThread("DefaultCaptureDeviceChanged", 
                     delegate()
                     {
@@ -140,6 +141,7 @@ namespace WelbeTix.Code.AudioHardware
 
                 if(args.Role == AudioDeviceRole.Communications)
                 {
+                    RenderDevices.ForEach(x => x.IsDefaultCommunicationDevice = x.Id == args.Id);
                     vsn.ng.threadpool.StartThread("DefaultRenderDeviceChanged", 
                     delegate()
                     {
