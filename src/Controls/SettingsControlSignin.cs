@@ -282,6 +282,7 @@ namespace WelbeTix.Controls
 				using (Vsn.Ng.LogTrace.CLogTrace.FunctionEntry(0))
 				{
 					Vsn.Vccb.vccb.account.StateChanged -= account_StateChanged;
+					tbUsername.TextChanged -= tbUsername_TextChanged;
 					tbPassword.PasswordChanged -= tbPassword_PasswordChanged;
 				}
 			}

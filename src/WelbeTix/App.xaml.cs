@@ -275,6 +275,7 @@ namespace WelbeTix
 
         private async void App_UnhandledException(object sender, Microsoft.UI.Xaml.UnhandledExceptionEventArgs e)
         {
+            e.Handled = true; // the app stays up to show the apology below
             Welbetix.WriteCrashLog("App UnhandledException", e.Exception);
             CLogTrace.Instance.Trace("App_UnhandledException: {0} \n\n", e.Exception);
             var content = new ContentDialog
@@ -402,7 +403,7 @@ namespace WelbeTix
                     if (protocolArgs != null)
                     {
                         string phonenr = protocolArgs.Uri.AbsoluteUri.Substring(0, 3).ToLower();
-                        string NumberToDial = protocolArgs.Uri.AbsoluteUri.Substring(4);
+                        string NumberToDial = Uri.UnescapeDataString(protocolArgs.Uri.AbsoluteUri.Substring(4));
 
                         if (!string.IsNullOrEmpty(NumberToDial))
                         {
@@ -416,7 +417,7 @@ namespace WelbeTix
                                     {
                                         if (vccb.state.AccountState == AccountStateEnum.Registered)
                                         {
-                                            var destination = protocolArgs.Uri.AbsoluteUri.Substring(4);
+                                            var destination = Uri.UnescapeDataString(protocolArgs.Uri.AbsoluteUri.Substring(4));
 
                                             if (!string.IsNullOrEmpty(destination))
                                             {
@@ -457,7 +458,7 @@ namespace WelbeTix
 
                                     if (vccb.state.AccountState == AccountStateEnum.Registered)
                                     {
-                                       string destination = protocolArgs.Uri.AbsoluteUri.Substring(4);
+                                       string destination = Uri.UnescapeDataString(protocolArgs.Uri.AbsoluteUri.Substring(4));
 
                                         Contact targetContact = null;
                                         if (!string.IsNullOrEmpty(destination))

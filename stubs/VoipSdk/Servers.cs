@@ -50,7 +50,6 @@ namespace Vsn.Vccb.Portal.ConnectionServer.UserServer
             return true;
         }
 
-        /// <summary>Cancels any user-server request (add or delete).</summary>
         public static void Cancel(object systemReference) => Request.Cancel(systemReference);
     }
 
@@ -69,6 +68,8 @@ namespace Vsn.Vccb.Portal.ConnectionServer.UserServer
             });
             return true;
         }
+
+        public static void Cancel(object systemReference) => Request.Cancel(systemReference);
     }
 }
 

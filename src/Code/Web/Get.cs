@@ -77,7 +77,7 @@ namespace WelbeTix.Code.Web
                 using (CLogTrace.FunctionEntry())
                 { 
                     
-                    HttpClient client = new HttpClient();
+                    using HttpClient client = new HttpClient();
                    
                     response = await client.GetAsync(_Url);
                 }

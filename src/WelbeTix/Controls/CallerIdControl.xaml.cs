@@ -33,11 +33,10 @@ namespace WelbeTix.Controls
         public int SelectedIndex
         {
             get { return lbPhoneNumbers.SelectedIndex; }
-            set { selectedindex = value; }
+            set { lbPhoneNumbers.SelectedIndex = value; }
         }
 
         private int itemcount;
-        private int selectedindex;
         private object _RemovePhoneNrSysRef = null;
 
         public CallerIdControl()
@@ -159,7 +158,7 @@ namespace WelbeTix.Controls
                     }
                     else
                     {
-                        PhoneNumberTapClosed(selectedPNI, e);
+                        PhoneNumberTapClosed?.Invoke(selectedPNI, e);
                         state = 0;
                     }
                     break;
@@ -174,9 +173,9 @@ namespace WelbeTix.Controls
             switch(state)
             {
                 case 0: state = 0;
-                    PhoneNumberTap(sender, e); 
+                    PhoneNumberTap?.Invoke(sender, e);
                     break;
-                case 1: PhoneNumberTapClosed(null, e);
+                case 1: PhoneNumberTapClosed?.Invoke(null, e);
                         state = 2;
                         break;
             }

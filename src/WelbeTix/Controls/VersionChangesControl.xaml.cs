@@ -28,6 +28,7 @@ namespace WelbeTix.Controls
             bool OkButton = false;
             versionChanges.Releases = new List<Release>();
             string versionInfoString = null;
+            XElement tree;
             while (true)
             {
                 _LoadingControls.Visibility = Microsoft.UI.Xaml.Visibility.Visible;
@@ -42,6 +43,7 @@ namespace WelbeTix.Controls
                     response.EnsureSuccessStatusCode();
 
                     versionInfoString = await response.Content.ReadAsStringAsync();
+                    tree = XElement.Parse(versionInfoString);
                 }
                 catch (Exception ex)
                 {
@@ -76,7 +78,6 @@ namespace WelbeTix.Controls
                     }
                     continue;
                 }
-                XElement tree = XElement.Parse(versionInfoString);
                 foreach (XElement r in tree.Elements())
                 {
                     if (r.Name == "DisclaimerText")

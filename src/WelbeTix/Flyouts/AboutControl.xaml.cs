@@ -203,10 +203,15 @@ namespace WelbeTix.Flyouts
                                         "&subject={1}" +
                                         "&body={2}",
                                         (string)Application.Current.Resources["TechSupportTo"],
-                                                 string.Format("User:{0}, Feedbackissue: {1}", this.tbUsername.Text, issueType),
-                                                 System.Net.WebUtility.UrlEncode(mailContent))
+                                                 Uri.EscapeDataString(string.Format("User:{0}, Feedbackissue: {1}", this.tbUsername.Text, issueType)),
+                                                 Uri.EscapeDataString(mailContent))
                 );
             bool result = await Windows.System.Launcher.LaunchUriAsync(uri); // Invoke the mail program and pass data to it
+            if (!result)
+            {
+                Microsoft.UI.Xaml.VisualStateManager.GoToState(this, "StateFailed", true);
+                return;
+            }
 
             this.tbUsername.Text = "";
             this.tbDescription.Text = "";

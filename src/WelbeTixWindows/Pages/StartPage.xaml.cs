@@ -498,25 +498,26 @@ namespace WelbeTix.Pages
             {
                 if (popup != null)
                     popup.Close();
-                popup = new ContentPopup(Settings.Username);
-                await popup.ShowAsync();
+                ContentPopup thisPopup = popup = new ContentPopup(Settings.Username);
+                await thisPopup.ShowAsync();
                 theSettingsControl.FocusAllowed = true;
                 theSettingsControl.SetFocus();
-                if ((ContentPopup.EResult)popup.Result == ContentPopup.EResult.Connect)
+                if ((ContentPopup.EResult)thisPopup.Result == ContentPopup.EResult.Connect)
                 {
-                    Settings.Username = popup.Username;
-                    if (popup.Password != "")
+                    Settings.Username = thisPopup.Username;
+                    if (thisPopup.Password != "")
                     {
-                        Settings.PasswordHash = ng.encryption.md5.Get(popup.Password).Hash.ToLower();
+                        Settings.PasswordHash = ng.encryption.md5.Get(thisPopup.Password).Hash.ToLower();
                     }
                     vccb.account.Logon(Settings.Username, Settings.PasswordHash);
                     VisualStateManager.GoToState(this, "Busy", true);
                     ng.logtrace.Trace("Connecting...");
                 }
-                else if ((ContentPopup.EResult)popup.Result == ContentPopup.EResult.Cancel)
+                else if ((ContentPopup.EResult)thisPopup.Result == ContentPopup.EResult.Cancel)
                 {
                 }
-                popup = null;
+                if (popup == thisPopup)
+                    popup = null;
             }
         }
 

@@ -118,7 +118,7 @@ namespace WelbeTix.Code
 
         public static string CurrencyToString(decimal value, string CurrencySymbol)
         {            
-            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(GlobalizationPreferences.HomeGeographicRegion);
+            System.Globalization.CultureInfo culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
             var format = culture.NumberFormat;
             format.CurrencySymbol = CurrencySymbol;
             return value.ToString("C", culture);

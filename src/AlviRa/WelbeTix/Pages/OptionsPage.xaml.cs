@@ -56,7 +56,7 @@ namespace WelbeTix.Pages
 
                 if (_RemovePhoneNrSysRef != null)
                 {
-                    AddPhoneNr.Cancel(_RemovePhoneNrSysRef);
+                    DeletePhoneNr.Cancel(_RemovePhoneNrSysRef);
                     _RemovePhoneNrSysRef = null;
                 }
             }

@@ -353,7 +353,10 @@ namespace WelbeTix.Pages
                         {
                             String caption = String.Format("Validation failed.");
                             WelbeTix.Code.Misc.MessageBoxRT("Validation failed", caption);
-                            this.btnSMS.Title = "Resend";
+                            if (_VerificationType == WelbeTix.Code.Misc.EVerificationType.eVerifyNarrator)
+                                this.btnNarrator.Title = "Redial";
+                            else
+                                this.btnSMS.Title = "Resend";
                         }
 
                         ValidateSystemReference = null;
