@@ -285,7 +285,6 @@ namespace WelbeTix.Pages
         {
             using (LogTrace.CLogTrace.FunctionEntry())
             {
-                _SysRef = null;
                 _SysRefDel = null;
             }
         }
@@ -294,7 +293,6 @@ namespace WelbeTix.Pages
         {
             using (LogTrace.CLogTrace.FunctionEntry())
             {
-                _SysRef = null;
                 _SysRefDel = null;
 
                 UIDispatcher.ExecuteAsync(() =>

@@ -39,11 +39,12 @@ namespace WelbeTix.Tests
             Add("bob", EContactType.VoipContact);
             Add("Anna", EContactType.VoipContact);
             Add("Bert", EContactType.VoipContact);
+            Add("", EContactType.VoipContact, "+31201234567");
 
             var groups = ContactList.Instance.GetGroupsByLetter();
 
-            Assert.Equal(new object[] { 'a', 'b' }, groups.Select(g => g.Key).ToArray());
-            Assert.Equal(new[] { "Bert", "bob" }, groups[1].Cast<Contact>().Select(c => c.Name).ToArray());
+            Assert.Equal(new object[] { '#', 'a', 'b' }, groups.Select(g => g.Key).ToArray());
+            Assert.Equal(new[] { "Bert", "bob" }, groups[2].Cast<Contact>().Select(c => c.Name).ToArray());
         }
 
         [Fact]

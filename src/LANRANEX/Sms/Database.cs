@@ -282,8 +282,9 @@ namespace Dbs.Settings.SmsOtherParty
                     await _SQLite.InsertAsync(_OtherPartyRecord);
                     return true;
                 }
-                catch (System.Exception)
+                catch (System.Exception x)
                 {
+                    Trace(x.Message);
                 }
             }
             return false;
@@ -321,6 +322,7 @@ namespace Dbs.Settings.SmsOtherParty
             using (CLogTrace.FunctionEntry())
             {
                 Update dbOp = systemReference as Update;
+                dbOp._Interface = null;
                 dbOp._ClientReference = null;
             }
         }

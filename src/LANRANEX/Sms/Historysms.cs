@@ -482,8 +482,9 @@ namespace Dbs.History.Sms
                     await _SQLite.InsertAsync(_SmsRecord);
                     return true;
                 }
-                catch (System.Exception)
+                catch (System.Exception x)
                 {
+                    Trace(x.Message);
                 }
             }
             return false;
@@ -522,6 +523,7 @@ namespace Dbs.History.Sms
             using (CLogTrace.FunctionEntry())
             {
                 Update dbOp = systemReference as Update;
+                dbOp._Interface = null;
                 dbOp._ClientReference = null;
             }
         }

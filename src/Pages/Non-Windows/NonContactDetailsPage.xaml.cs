@@ -323,7 +323,6 @@ namespace WelbeTix.Pages
         {
             using (LogTrace.FunctionEntry(EInfoFilter.Pages))
             {
-                _SysRef = null;
                 _SysRefDel = null;
             }
         }
@@ -332,7 +331,6 @@ namespace WelbeTix.Pages
         {
             using (LogTrace.FunctionEntry(EInfoFilter.Pages))
             {
-                _SysRef = null;
                 _SysRefDel = null;
 
                 UIDispatcher.ExecuteAsync(() =>

@@ -77,7 +77,7 @@ namespace WelbeTix.Controls
                                 return Application.Current.Resources["GeoCallImageSmallInverted32"] as BitmapImage;
                         }
                     }
-                    return Application.Current.Resources["CallImageSmall32"] as BitmapImage;
+                    return Application.Current.Resources["CallImageSmallInverted32"] as BitmapImage;
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace WelbeTix.Controls
             {
                 using (CLogTrace.FunctionEntry(0))
                 {
-                    CallHistorySelectionChanged();
+                    CallHistorySelectionChanged?.Invoke();
                 }
             }
         }

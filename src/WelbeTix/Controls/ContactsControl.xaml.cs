@@ -23,7 +23,6 @@ namespace WelbeTix.Controls
             this.InitializeComponent();
             _Timer.Tick += _Timer_Tick;
             this._Timer.Interval = new TimeSpan(0, 0, 0, 0, 25); // units are in milliseconds
-            ContactList.Instance.Changed += ContactList_Changed;
 
             this.AllContacts.AddHandler(UIElement.PointerWheelChangedEvent, new Microsoft.UI.Xaml.Input.PointerEventHandler(PointerWheelChangedHandler), true);
         }
@@ -47,6 +46,7 @@ namespace WelbeTix.Controls
         {
             SearchBox.Text = string.Empty;
             BindContacts();
+            ContactList.Instance.Changed += ContactList_Changed;
         }
 
         void _Timer_Tick(object sender, object e)
@@ -75,6 +75,7 @@ namespace WelbeTix.Controls
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             cvs1.Source = null;
+            ContactList.Instance.Changed -= ContactList_Changed;
         }
 
         private void BindContacts()

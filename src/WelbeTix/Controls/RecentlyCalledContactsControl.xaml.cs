@@ -149,6 +149,8 @@ namespace WelbeTix.Controls
 
             _systemReferenceSms = null;
             
+            vsn.ng.logtrace.Trace(error);
+            
             List<RecentlyContacted> records = clientReference as List<RecentlyContacted>;
             ProcessQueryResults(records);
         }

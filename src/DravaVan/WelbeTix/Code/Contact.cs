@@ -225,7 +225,7 @@ namespace WelbeTix.Code
 
             var query = from item in this._ContactList
                         orderby ((Contact)item).Name
-                        group item by ((Contact)item).Name.ToLower()[0] into g
+                        group item by (string.IsNullOrEmpty(((Contact)item).Name) ? '#' : ((Contact)item).Name.ToLower()[0]) into g
                         select new { GroupName = g.Key, Items = g };
 
             foreach (var g in query)
@@ -248,7 +248,7 @@ namespace WelbeTix.Code
             {
                 if (ContactId != null)
                 {
-                    oResult = _ContactList.Where(contact => contact.Name.ToLower() == ContactId.ToLower() && Convert.ToInt16(contact.eContactType) == ContactType).FirstOrDefault();
+                    oResult = _ContactList.Where(contact => contact.Name?.ToLower() == ContactId.ToLower() && Convert.ToInt16(contact.eContactType) == ContactType).FirstOrDefault();
                 }
             }
             catch (Exception)

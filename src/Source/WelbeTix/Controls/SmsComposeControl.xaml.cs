@@ -252,6 +252,7 @@ namespace WelbeTix.Controls
             using (FunctionEntry(0))
             {
                 _SysRef = null;
+                UIDispatcher.ExecuteAsync(() => Misc.MessageBoxRT("Remove sms history", "The sms history could not be removed: " + error));
             }
         }
 
