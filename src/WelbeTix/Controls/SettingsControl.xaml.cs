@@ -155,8 +155,8 @@ namespace WelbeTix.Controls
                 {
                     vccb.account.SignedInEvent -= account_SignedInEvent;
                     vccb.account.SignedOut -= account_SignedOut;
-                    vccb.account.BalanceChangedEvt -= AccountOverviewControl.account_BalanceChangedEvt;
-                    ContactList.Instance.Changed -= AccountOverviewControl.ContactList_Changed;
+                    vccb.account.BalanceChangedEvt -= SettingsAccountOverviewControl.settingsAccountOverViewControl.account_BalanceChangedEvt;
+                    ContactList.Instance.Changed -= SettingsAccountOverviewControl.settingsAccountOverViewControl.ContactList_Changed;
                 }
             }
         }
