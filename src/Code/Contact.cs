@@ -224,8 +224,8 @@ namespace WelbeTix.Code
             var groupResult = new List<GroupInfoList<Contact>>();
 
             var query = from item in this._ContactList
-                        orderby ((Contact)item).Name
-                        group item by (string.IsNullOrEmpty(((Contact)item).Name) ? '#' : ((Contact)item).Name.ToLower()[0]) into g
+                        orderby item.Name
+                        group item by (string.IsNullOrEmpty(item.Name) ? '#' : item.Name.ToLower()[0]) into g
                         select new { GroupName = g.Key, Items = g };
 
             foreach (var g in query)
