@@ -312,12 +312,12 @@ namespace WelbeTix.Pages
                     var selCalls = theCallHistoryControl.SelectedCalls;
                     foreach (var item in selCalls)
                     {
-                        Dbs.History.Call.Delete.Start(null/*activity*/, (Dbs.History.Call.IDelete)this, out _SysRefDel, item.Call.CallId);
+                        Dbs.History.Call.Delete.Start(null/*activity*/, this, out _SysRefDel, item.Call.CallId);
                     }
                     var selConversations = theConversationHistoryControl.SelectedConversations;
                     foreach (var item in selConversations)
                     {
-                        Dbs.History.Sms.Delete.Start(null/*activity*/, (Dbs.History.Sms.IDelete)this, out _SysRefConversationDel, item.LastMessage.OtherPartyId, item.LastMessage.OtherPartyType);
+                        Dbs.History.Sms.Delete.Start(null/*activity*/, this, out _SysRefConversationDel, item.LastMessage.OtherPartyId, item.LastMessage.OtherPartyType);
                     }
                 }
             }
@@ -455,16 +455,16 @@ namespace WelbeTix.Pages
                 if (callInfo != null || smsInfo != null)
                 {
                     if (conversation)
-                        Dbs.History.Sms.Delete.Start(null/*activity*/, (Dbs.History.Sms.IDelete)this, out _SysRefConversationDel, smsInfo.OtherPartyId, smsInfo.OtherPartyType);
+                        Dbs.History.Sms.Delete.Start(null/*activity*/, this, out _SysRefConversationDel, smsInfo.OtherPartyId, smsInfo.OtherPartyType);
                     else
-                        Dbs.History.Call.Delete.Start(null/*activity*/, (Dbs.History.Call.IDelete)this, out _SysRefDel, callInfo.CallId);
+                        Dbs.History.Call.Delete.Start(null/*activity*/, this, out _SysRefDel, callInfo.CallId);
                 }
                 else
                 {
                     if (conversation)
-                        Dbs.History.Sms.Delete.Start(null/*activity*/, (Dbs.History.Sms.IDelete)this, out _SysRefConversationDel);
+                        Dbs.History.Sms.Delete.Start(null/*activity*/, this, out _SysRefConversationDel);
                     else
-                        Dbs.History.Call.Delete.Start(null/*activity*/, (Dbs.History.Call.IDelete)this, out _SysRefDel);
+                        Dbs.History.Call.Delete.Start(null/*activity*/, this, out _SysRefDel);
                 }
             }
             void Dialog_SecondaryButtonClick(ContentDialog sender, ContentDialogButtonClickEventArgs args)
