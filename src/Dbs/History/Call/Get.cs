@@ -171,9 +171,7 @@ namespace Dbs.History.Call
 
             try
             {
-                List<Record> results = await _SQLite.QueryAsync<Record>(query, args);
-
-                return results;
+                return await _SQLite.QueryAsync<Record>(query, args);
             }
             catch (Exception e)
             {

@@ -19,8 +19,7 @@ namespace Dbs.History.Call
         public string ANumber { get; set; }
         public override string ToString()
         {
-            string text = $"CallStart        : {CallStart}\r\nOtherParty     : {OtherParty}\r\nOtherPartyId   : {OtherPartyId}\r\nOtherPartyType : {OtherPartyType}\r\nCallType       : {CallType}\r\nEndCause       : {EndCause}\r\nDuration       : {Duration}\r\nCharge\t\t\t: {Charge}\r\nANumber\t\t: {ANumber}\r\n";
-            return text;
+            return $"CallStart        : {CallStart}\r\nOtherParty     : {OtherParty}\r\nOtherPartyId   : {OtherPartyId}\r\nOtherPartyType : {OtherPartyType}\r\nCallType       : {CallType}\r\nEndCause       : {EndCause}\r\nDuration       : {Duration}\r\nCharge\t\t\t: {Charge}\r\nANumber\t\t: {ANumber}\r\n";
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Dbs.History.Sms
 
         public override string ToString()
         {
-            string s = string.Format("Sent           : {0}\r\n" +
+            return string.Format("Sent           : {0}\r\n" +
                                      "OtherParty     : {1}\r\n" +
                                      "OtherPartyId   : {2}\r\n" +
                                      "OtherPartyType : {3}\r\n" +
@@ -37,7 +37,6 @@ namespace Dbs.History.Sms
                                      CallType,
                                      Status,
                                      Text);
-            return s;
 
         }
     }
@@ -345,8 +344,7 @@ namespace Dbs.History.Sms
             }
             try
             {
-                List<Record> records = await _SQLite.QueryAsync<Record>(query, args);
-                return records;
+                return await _SQLite.QueryAsync<Record>(query, args);
             }
             catch (System.Exception x)
             {

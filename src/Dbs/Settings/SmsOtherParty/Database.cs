@@ -16,10 +16,9 @@ namespace Dbs.Settings.SmsOtherParty
 
         public override string ToString()
         {
-            string s = string.Format("OtherPartyId     : {0}\r\n" + "OtherParty   : {1}\r\n",
+            return string.Format("OtherPartyId     : {0}\r\n" + "OtherParty   : {1}\r\n",
                                      OtherPartyId,
                                      OtherParty);
-            return s;
         }
     }
 
@@ -150,8 +149,7 @@ namespace Dbs.Settings.SmsOtherParty
             }
             try
             {
-                List<Record> records = await _SQLite.QueryAsync<Record>(query, args);
-                return records;
+                return await _SQLite.QueryAsync<Record>(query, args);
             }
             catch (System.Exception x)
             {
