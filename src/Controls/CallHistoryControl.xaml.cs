@@ -50,11 +50,11 @@ namespace WelbeTix.Controls
                     {
                         switch (Call.CallType)
                         {
-                            case 1:
+                            case (int)ECallType.Mobile:
                                 return Application.Current.Resources["CallImageSmall32"] as BitmapImage;
-                            case 2:
+                            case (int)ECallType.Callback:
                                 return Application.Current.Resources["CallbackImageSmall32"] as BitmapImage;
-                            case 3:
+                            case (int)ECallType.GeoCall:
                                 return Application.Current.Resources["GeoCallImageSmall32"] as BitmapImage;
                         }
                     }
@@ -69,11 +69,11 @@ namespace WelbeTix.Controls
                     {
                         switch (Call.CallType)
                         {
-                            case 1:
+                            case (int)ECallType.Mobile:
                                 return Application.Current.Resources["CallImageSmallInverted32"] as BitmapImage;
-                            case 2:
+                            case (int)ECallType.Callback:
                                 return Application.Current.Resources["CallbackImageSmallInverted32"] as BitmapImage;
-                            case 3:
+                            case (int)ECallType.GeoCall:
                                 return Application.Current.Resources["GeoCallImageSmallInverted32"] as BitmapImage;
                         }
                     }

@@ -343,7 +343,7 @@ namespace WelbeTix.Pages
                 contact.Name = item.Call.OtherParty;
             }
 
-            if (item.Call.CallType == 2)
+            if (item.Call.CallType == (int)ECallType.Callback)
             {
                 Misc.Navigate(
                 typeof(ActiveCallBackPage),
@@ -355,7 +355,7 @@ namespace WelbeTix.Pages
                 });
 
             }
-            else if (item.Call.CallType == 1)
+            else if (item.Call.CallType == (int)ECallType.Mobile)
             {
                 Misc.Navigate(
                     typeof(ActiveCallPage),

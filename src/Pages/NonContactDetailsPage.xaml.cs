@@ -379,7 +379,7 @@ namespace WelbeTix.Pages
                 contact.Name = item.Call.OtherParty;
             }
 
-            if (item.Call.CallType == 2)
+            if (item.Call.CallType == (int)ECallType.Callback)
             {
                 ActiveCallBackPage.NavigationParameter ncParam = new ActiveCallBackPage.NavigationParameter()
                 {
@@ -391,7 +391,7 @@ namespace WelbeTix.Pages
                 // Navigate to the call page and perform the call
                 Misc.Navigate(typeof(ActiveCallBackPage), ncParam);
             }
-            else if (item.Call.CallType == 1)
+            else if (item.Call.CallType == (int)ECallType.Mobile)
             {
                 ActiveCallPage.NavigationParameter navParam = new ActiveCallPage.NavigationParameter()
                 {
