@@ -37,14 +37,14 @@ namespace WelbeTix.Pages
         {
             e.Handled = true;
 
-            object old = (e.OriginalSource as Microsoft.UI.Xaml.FrameworkElement)?.DataContext;
-            if (old != null)
+            object clickedItem = (e.OriginalSource as Microsoft.UI.Xaml.FrameworkElement)?.DataContext;
+            if (clickedItem != null)
             {
                 lock (ng.synchronization)
                 {
                     using (LogTrace.CLogTrace.FunctionEntry())
                     {
-                        CallHistoryControl.CallItem item = (CallHistoryControl.CallItem)old;
+                        CallHistoryControl.CallItem item = (CallHistoryControl.CallItem)clickedItem;
                         Record CallInfo = item.Call;
                                
                        
