@@ -383,22 +383,22 @@ namespace WelbeTix.Pages
             }
         }
 
-        private void theConversationHistoryControl_ConversationSelected(Contact Contact, string OtherpartyId)
+        private void theConversationHistoryControl_ConversationSelected(Contact Contact, string OtherParty)
         {
             lock (vsn.ng.synchronization)
             {
                 using (CLogTrace.FunctionEntry())
                 {
-                    if (Contact != null && OtherpartyId != string.Empty)
+                    if (Contact != null && OtherParty != string.Empty)
                     {
                         var parameter = new List<object>();
                         parameter.Add(Contact);
-                        parameter.Add(OtherpartyId);
+                        parameter.Add(OtherParty);
                         Misc.Navigate(typeof(ContactDetailsPage), parameter);
                     }
-                    else if (OtherpartyId != null)
+                    else if (OtherParty != null)
                     {
-                        Misc.Navigate(typeof(NonContactDetailsPage), OtherpartyId);
+                        Misc.Navigate(typeof(NonContactDetailsPage), OtherParty);
                     }
                     else
                     {
