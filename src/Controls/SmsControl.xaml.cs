@@ -58,12 +58,12 @@ namespace WelbeTix.Controls
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
-                var smsrecord = new GuiSms();
-                smsrecord.Text = Text;
-                smsrecord.Sent = DateTime.Now;
-                WelbeTix.Code.Tasks.SendSms.Start(this, smsrecord, out var sendSms, SmsContact, Destination, Text);
+                var guiSms = new GuiSms();
+                guiSms.Text = Text;
+                guiSms.Sent = DateTime.Now;
+                WelbeTix.Code.Tasks.SendSms.Start(this, guiSms, out var sendSms, SmsContact, Destination, Text);
                 _SmsSendSessions.Add(sendSms);
-                TheSmsHistoryControl.SmsHistory.Insert(0, smsrecord);
+                TheSmsHistoryControl.SmsHistory.Insert(0, guiSms);
                 if (HistoryChanged != null)
                     HistoryChanged(this, new System.EventArgs());
                 Dbs.Settings.SmsOtherParty.Update.Start(this, null, out _, Destination, SmsContact.Name);
@@ -81,18 +81,18 @@ namespace WelbeTix.Controls
                     {
                         if (smsRecord != null)
                         {
-                            var smsrecord = clientReference as GuiSms;
-                            smsrecord.SmsId = smsRecord.SmsId;
-                            smsrecord.Status = smsRecord.Status;
-                            smsrecord.OtherParty = smsRecord.OtherParty;
-                            smsrecord.Failed = (smsRecord.Status != 0);
+                            var guiSms = clientReference as GuiSms;
+                            guiSms.SmsId = smsRecord.SmsId;
+                            guiSms.Status = smsRecord.Status;
+                            guiSms.OtherParty = smsRecord.OtherParty;
+                            guiSms.Failed = (smsRecord.Status != 0);
                             if (smsRecord.Status > 0)
                             {
                                 string errorheader = string.Format("Cannot send message to {0}.", smsRecord.OtherParty);
                                 string error = string.Format("Errorcode: [{0}]", smsRecord.Status);
                                 if (smsRecord.Status == 3)
                                     error += " - Connection lost";
-                                smsrecord.StatusMessage = string.Format(@"{0} {1}", ErrorServerInfo.Instance.GetHeader(errorheader), ErrorServerInfo.Instance.GetMediumText(error));
+                                guiSms.StatusMessage = string.Format(@"{0} {1}", ErrorServerInfo.Instance.GetHeader(errorheader), ErrorServerInfo.Instance.GetMediumText(error));
                             }
                         }
                     }
