@@ -208,18 +208,16 @@ namespace WelbeTix
                     parameters.Add(c);
                     parameters.Add("");
 
-                    var rootPage = rootFrame;
-
-                    if(rootPage.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootPage.Content).CurrentContact == c)
+                    if(rootFrame.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootFrame.Content).CurrentContact == c)
                     {
-                        rootPage.GoBack();
+                        rootFrame.GoBack();
                     }
-                    if(rootPage.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootPage.Content).CurrentContact == c)
+                    if(rootFrame.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootFrame.Content).CurrentContact == c)
                     {
-                        rootPage.GoBack();
+                        rootFrame.GoBack();
                     }
 
-                    if (!rootPage.Navigate(typeof(ContactDetailsPage), parameters))
+                    if (!rootFrame.Navigate(typeof(ContactDetailsPage), parameters))
                     {
                         CLogTrace.Instance.Log("Failed to create contact detail page");
                     }
@@ -470,14 +468,13 @@ namespace WelbeTix
                                             CLogTrace.Instance.Log("The number we are supposed to call is empty.");
                                         }
 
-                                        var rootPage = rootFrame;
-                                        if (rootPage.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootPage.Content).CurrentContact == targetContact)
+                                        if (rootFrame.CurrentSourcePageType == typeof(ContactDetailsPage) && ((ContactDetailsPage) rootFrame.Content).CurrentContact == targetContact)
                                         {
-                                            rootPage.GoBack();
+                                            rootFrame.GoBack();
                                         }
-                                        if (rootPage.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootPage.Content).CurrentContact == targetContact)
+                                        if (rootFrame.CurrentSourcePageType == typeof(NonContactDetailsPage) && ((NonContactDetailsPage) rootFrame.Content).CurrentContact == targetContact)
                                         {
-                                            rootPage.GoBack();
+                                            rootFrame.GoBack();
                                         }
 
                                         if (targetContact != null)
@@ -487,7 +484,7 @@ namespace WelbeTix
                                             var parameters = new List<object>();
                                             parameters.Add(targetContact);
                                             parameters.Add(destination);
-                                            if (!rootPage.Navigate(typeof(ContactDetailsPage), parameters))
+                                            if (!rootFrame.Navigate(typeof(ContactDetailsPage), parameters))
                                             {
                                                 CLogTrace.Instance.Log("Failed to create start page");
                                             }
@@ -499,7 +496,7 @@ namespace WelbeTix
                                             // open new contact detail page, with only edit possible
                                             // use contact "lite" page
                                             // and set phone number
-                                            if (!rootPage.Navigate(typeof(NonContactDetailsPage), NumberToDial))
+                                            if (!rootFrame.Navigate(typeof(NonContactDetailsPage), NumberToDial))
                                             {
                                                 CLogTrace.Instance.Log("Failed to create contact detail page");
                                             }
