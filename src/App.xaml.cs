@@ -400,14 +400,14 @@ namespace WelbeTix
                     var protocolArgs = (Windows.ApplicationModel.Activation.ProtocolActivatedEventArgs)args.Data;
                     if (protocolArgs != null)
                     {
-                        string phonenr = protocolArgs.Uri.AbsoluteUri.Substring(0, 3).ToLower();
+                        string scheme = protocolArgs.Uri.AbsoluteUri.Substring(0, 3).ToLower();
                         string NumberToDial = Uri.UnescapeDataString(protocolArgs.Uri.AbsoluteUri.Substring(4));
 
                         if (!string.IsNullOrEmpty(NumberToDial))
                         {
                             var contact = ContactList.Instance.GetByPhoneNr(NumberToDial);
 
-                            if (phonenr == "tel")
+                            if (scheme == "tel")
                             {
                                 lock (vsn.ng.synchronization)
                                 {
