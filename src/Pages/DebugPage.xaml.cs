@@ -225,7 +225,7 @@ namespace WelbeTix.Pages
                 UInt32 bitrate = 64000;
                 UInt32 packettime = 20;
                 byte codec = 8;
-                _Media = new NativeAudio.Media(this, (byte)codec, 1, linenumber, samplerate, packettime, bitrate, 1);
+                _Media = new NativeAudio.Media(this, codec, 1, linenumber, samplerate, packettime, bitrate, 1);
             }
         }
         private void ExitMedia()

@@ -502,7 +502,7 @@ namespace WelbeTix.Pages
                 await thisPopup.ShowAsync();
                 theSettingsControl.FocusAllowed = true;
                 theSettingsControl.SetFocus();
-                if ((ContentPopup.EResult)thisPopup.Result == ContentPopup.EResult.Connect)
+                if (thisPopup.Result == ContentPopup.EResult.Connect)
                 {
                     Settings.Username = thisPopup.Username;
                     if (thisPopup.Password != "")
@@ -513,7 +513,7 @@ namespace WelbeTix.Pages
                     VisualStateManager.GoToState(this, "Busy", true);
                     ng.logtrace.Trace("Connecting...");
                 }
-                else if ((ContentPopup.EResult)thisPopup.Result == ContentPopup.EResult.Cancel)
+                else if (thisPopup.Result == ContentPopup.EResult.Cancel)
                 {
                 }
                 if (popup == thisPopup)
