@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace WelbeTix.Code;
 
-public class VersionInfo1
+public class VersionInfo
 {
     public string General { get; set; }
     public List<Release> Releases { get; set; }

@@ -12,7 +12,7 @@ namespace WelbeTix.Controls
     {
         public delegate void CloseClickHandler(object sender, RoutedEventArgs e);
         public event CloseClickHandler CloseClick;
-        public VersionInfo1 versionChanges = new VersionInfo1();
+        public VersionInfo versionChanges = new VersionInfo();
 
         public VersionChangesControl()
         {
