@@ -25,18 +25,18 @@ namespace WelbeTix.Code
 
         private static IBuffer GetMD5Hash(string key)
         {
-            var keyBuffer_1 = CryptographicBuffer.ConvertStringToBinary(key, BinaryStringEncoding.Utf8);
+            var keyBuffer = CryptographicBuffer.ConvertStringToBinary(key, BinaryStringEncoding.Utf8);
 
             HashAlgorithmProvider objMD5Provider = HashAlgorithmProvider.OpenAlgorithm(HashAlgorithmNames.Md5);
-            var keyBuffer_2 = objMD5Provider.HashData(keyBuffer_1);
+            var hashBuffer = objMD5Provider.HashData(keyBuffer);
 
             //Verify that the hash length equals the length specified for the algorithm.
-            if (keyBuffer_2.Length != objMD5Provider.HashLength)
+            if (hashBuffer.Length != objMD5Provider.HashLength)
             {
                 throw new Exception("There was an error creating the hash");
             }
 
-            return keyBuffer_2;
+            return hashBuffer;
         }
 
         public static string Encrypt(string toEncrypt)
