@@ -82,20 +82,20 @@ namespace WelbeTix.Pages
 
         async void MessageBoxRT(String Title, String Content)
         {
-            ContentDialog noWifiDialog = new ContentDialog()
+            ContentDialog dialog = new ContentDialog()
             {
                 Title = Title,
                 Content = Content
             };
 
-            noWifiDialog.PrimaryButtonText = "OK";
-            noWifiDialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+            dialog.PrimaryButtonText = "OK";
+            dialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
             {
                 return;
             };
 
-            noWifiDialog.XamlRoot = this.XamlRoot;
-            await noWifiDialog.ShowAsync();
+            dialog.XamlRoot = this.XamlRoot;
+            await dialog.ShowAsync();
 
             if (this.Frame.BackStackDepth >= 5)
             {
@@ -115,20 +115,20 @@ namespace WelbeTix.Pages
         {
             bool ok = false;
 
-            ContentDialog noWifiDialog = new ContentDialog()
+            ContentDialog dialog = new ContentDialog()
             {
                 Title = Title,
                 Content = Content
             };
 
-            noWifiDialog.PrimaryButtonText = "OK";
-            noWifiDialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+            dialog.PrimaryButtonText = "OK";
+            dialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
             {
                 ok = true;
             };
 
-            noWifiDialog.XamlRoot = this.XamlRoot;
-            await noWifiDialog.ShowAsync();
+            dialog.XamlRoot = this.XamlRoot;
+            await dialog.ShowAsync();
 
             if (ok == true)
             {

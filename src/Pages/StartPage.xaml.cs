@@ -175,25 +175,25 @@ namespace WelbeTix.Pages
             var rootFrame = ((MainWindow)App.m_window).contenFrame;
 
             bool ok = false;
-            ContentDialog noWifiDialog = new ContentDialog()
+            ContentDialog dialog = new ContentDialog()
             {
                 Title = Title,
                 Content = Content,
                 PrimaryButtonText = "OK",
                 SecondaryButtonText = "Cancel"
             };
-            noWifiDialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+            dialog.PrimaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
             {
                 ok = true;
             };
 
-            noWifiDialog.SecondaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
+            dialog.SecondaryButtonClick += delegate (ContentDialog sender, ContentDialogButtonClickEventArgs args)
             {
                 ok = false;
             };
-            noWifiDialog.XamlRoot = App.m_window.Content.XamlRoot;
+            dialog.XamlRoot = App.m_window.Content.XamlRoot;
 
-            await noWifiDialog.ShowAsync();
+            await dialog.ShowAsync();
             lock (ng.synchronization)
             {
                 using (CLogTrace.FunctionEntry())
@@ -337,14 +337,14 @@ namespace WelbeTix.Pages
 
         private async void MessageBoxRT(String Title, String Content)
         {
-            ContentDialog noWifiDialog = new ContentDialog()
+            ContentDialog dialog = new ContentDialog()
             {
                 Title = Title,
                 Content = Content,
                 CloseButtonText = "OK"
             };
-            noWifiDialog.XamlRoot = this.XamlRoot;
-            await noWifiDialog.ShowAsync();
+            dialog.XamlRoot = this.XamlRoot;
+            await dialog.ShowAsync();
         }
 
         #endregion
