@@ -173,7 +173,7 @@ namespace WelbeTix.Pages
                 ok = true;
             };
             dialog.XamlRoot = this.XamlRoot;
-            ContentDialogResult f = await dialog.ShowAsync();
+            await dialog.ShowAsync();
         }
 
         #region implementation of IDeletePhoneNr
