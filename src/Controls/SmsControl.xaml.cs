@@ -131,14 +131,14 @@ namespace WelbeTix.Controls
 
         async private void MessageBoxRT(string Title, string Content)
         {
-            ContentDialog noWifiDialog = new ContentDialog
+            ContentDialog dialog = new ContentDialog
             {
                 Title = Title,
                 Content = Content,
                 CloseButtonText = "Ok"
             };
-            noWifiDialog.XamlRoot = this.XamlRoot;
-            ContentDialogResult result = await noWifiDialog.ShowAsync();
+            dialog.XamlRoot = this.XamlRoot;
+            ContentDialogResult result = await dialog.ShowAsync();
         }
 
         public void CancelAllSms()
