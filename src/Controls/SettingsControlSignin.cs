@@ -66,7 +66,7 @@ namespace WelbeTix.Controls
 			string newState = "";
 			using (Vsn.Ng.LogTrace.CLogTrace.FunctionEntry(0))
 			{
-				WelbeTix.Code.UIDispatcher.ExecuteAsync(new System.Action(() =>
+				WelbeTix.Code.UIDispatcher.ExecuteAsync(() =>
 				{
 					lock (vsn.ng.synchronization)
 					{
@@ -110,7 +110,7 @@ namespace WelbeTix.Controls
 						}
 					}
 					Microsoft.UI.Xaml.VisualStateManager.GoToState(this, newState, true);
-				}));
+				});
 			}
 		}
 
@@ -137,10 +137,10 @@ namespace WelbeTix.Controls
 								WelbeTix.Code.Settings.PasswordHash = vsn.ng.encryption.md5.Get(tbPassword.Password).Hash.ToLower();
 							}
 							Vsn.Vccb.vccb.account.Logon(WelbeTix.Code.Settings.Username, WelbeTix.Code.Settings.PasswordHash);
-							WelbeTix.Code.UIDispatcher.ExecuteAsync(new System.Action(() =>
+							WelbeTix.Code.UIDispatcher.ExecuteAsync(() =>
 							{
 								Microsoft.UI.Xaml.VisualStateManager.GoToState(this, "Busy", true);
-							}));
+							});
 							vsn.ng.logtrace.Trace("Connecting...");
 						}
 					}
@@ -167,10 +167,10 @@ namespace WelbeTix.Controls
 					if (Vsn.Vccb.vccb.state.AccountState != Vsn.Vccb.State.AccountStateEnum.signingIn && Vsn.Vccb.vccb.state.AccountState != Vsn.Vccb.State.AccountStateEnum.signingOut)
 					{
 						SignIn.IsEnabled = true;
-						WelbeTix.Code.UIDispatcher.ExecuteAsync(new System.Action(() =>
+						WelbeTix.Code.UIDispatcher.ExecuteAsync(() =>
 						{
 							Microsoft.UI.Xaml.VisualStateManager.GoToState(this, "Busy", true);
-						}));
+						});
 						vsn.ng.logtrace.Trace("Connecting...");
 					}
 					else
@@ -249,7 +249,7 @@ namespace WelbeTix.Controls
 
 		private void CapsLockToolTip()
 		{
-			bool capsLock = ((int)Microsoft.UI.Input.InputKeyboardSource.GetKeyStateForCurrentThread(Windows.System.VirtualKey.CapitalLock) & 2) == 2;
+			bool capsLock = (Microsoft.UI.Input.InputKeyboardSource.GetKeyStateForCurrentThread(Windows.System.VirtualKey.CapitalLock) & Windows.UI.Core.CoreVirtualKeyStates.Locked) == Windows.UI.Core.CoreVirtualKeyStates.Locked;
 			if (capsLock && tbPassword.FocusState != Microsoft.UI.Xaml.FocusState.Unfocused)
 			{
 				CapsLockIsOn.IsEnabled = true;
