@@ -56,7 +56,7 @@ namespace WelbeTix.Vccb.Implementation
 
         async void IVisual.ConnectErrorMessageBox(string Title, string Content)
         {
-            async void handlar()
+            async void handler()
             {
                 if (isVisible == true)
                     return;
@@ -84,7 +84,7 @@ namespace WelbeTix.Vccb.Implementation
                 }
                 isVisible = false;
             }
-            UIDispatcher.ExecuteAsync(handlar);
+            UIDispatcher.ExecuteAsync(handler);
         }
 
         void IVisual.ShowMainScreen()
