@@ -140,10 +140,10 @@ namespace WelbeTix.Controls
 
         private void lbPhoneNumbers_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            GridView combobox = sender as GridView;
-            PhoneNrInfo selectedPNI = combobox.SelectedItem as PhoneNrInfo;
+            GridView gridView = sender as GridView;
+            PhoneNrInfo selectedPNI = gridView.SelectedItem as PhoneNrInfo;
             bool open = true;
-            if (combobox.SelectedItem == null)
+            if (gridView.SelectedItem == null)
                 open = false;
 
             switch (state)
