@@ -63,8 +63,8 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] != null)
                 {
-                    var aaa = ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] as byte[];
-                    byte[] xml = Code.Misc.Decrypt(aaa);
+                    var encrypted = ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] as byte[];
+                    byte[] xml = Code.Misc.Decrypt(encrypted);
                     var ret = DeserializeObject<List<VtpSettings.Proxy>>(xml);
                     return ret;
                 }
@@ -79,8 +79,8 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp proxies"] != null)
                 {
-                    var aaa = ApplicationData.Current.LocalSettings.Values["vtp proxies"] as byte[];
-                    byte[] xml = Code.Misc.Decrypt(aaa);
+                    var encrypted = ApplicationData.Current.LocalSettings.Values["vtp proxies"] as byte[];
+                    byte[] xml = Code.Misc.Decrypt(encrypted);
                     List<VtpSettings.Proxy> p = DeserializeObject<List<VtpSettings.Proxy>>(xml);
 
                     return p;
@@ -152,8 +152,8 @@ namespace WelbeTix.Vccb.Implementation
         {
             using (CLogTrace.FunctionEntry(0))
             {
-                var vv = new EasClientDeviceInformation();
-                return vv.Id.ToString();
+                var devInfo = new EasClientDeviceInformation();
+                return devInfo.Id.ToString();
             }
         }
 
@@ -222,8 +222,8 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (ApplicationData.Current.LocalSettings.Values["vtp options"] != null)
                 {
-                    var aaa = ApplicationData.Current.LocalSettings.Values["vtp options"] as byte[];
-                    byte[] xml = Code.Misc.Decrypt(aaa);
+                    var encrypted = ApplicationData.Current.LocalSettings.Values["vtp options"] as byte[];
+                    byte[] xml = Code.Misc.Decrypt(encrypted);
                     var ret = DeserializeObject<Dictionary<string, string>>(xml);
                     return ret;
                 }
