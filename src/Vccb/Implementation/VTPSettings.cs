@@ -65,8 +65,7 @@ namespace WelbeTix.Vccb.Implementation
                 {
                     var encrypted = ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] as byte[];
                     byte[] xml = Code.Misc.Decrypt(encrypted);
-                    var ret = DeserializeObject<List<VtpSettings.Proxy>>(xml);
-                    return ret;
+                    return DeserializeObject<List<VtpSettings.Proxy>>(xml);
                 }
                 else
                     return null;
@@ -81,9 +80,7 @@ namespace WelbeTix.Vccb.Implementation
                 {
                     var encrypted = ApplicationData.Current.LocalSettings.Values["vtp proxies"] as byte[];
                     byte[] xml = Code.Misc.Decrypt(encrypted);
-                    List<VtpSettings.Proxy> p = DeserializeObject<List<VtpSettings.Proxy>>(xml);
-
-                    return p;
+                    return DeserializeObject<List<VtpSettings.Proxy>>(xml);
                 }
                 else return null;
             }
@@ -224,8 +221,7 @@ namespace WelbeTix.Vccb.Implementation
                 {
                     var encrypted = ApplicationData.Current.LocalSettings.Values["vtp options"] as byte[];
                     byte[] xml = Code.Misc.Decrypt(encrypted);
-                    var ret = DeserializeObject<Dictionary<string, string>>(xml);
-                    return ret;
+                    return DeserializeObject<Dictionary<string, string>>(xml);
                 }
                 else return null;
             }
