@@ -119,17 +119,17 @@ namespace WelbeTix.Controls
             {
                 bool ok = false;
                 isVisible = true;
-                ContentDialog noWifiDialog = new ContentDialog
+                ContentDialog dialog = new ContentDialog
                 {
                     Title = Title,
                     Content = Content,
                     PrimaryButtonText = "OK"
                 };
 
-                noWifiDialog.PrimaryButtonClick += (sender, args) => ok = true;
+                dialog.PrimaryButtonClick += (sender, args) => ok = true;
 
-                noWifiDialog.XamlRoot = this.XamlRoot;
-                var result = await noWifiDialog.ShowAsync();
+                dialog.XamlRoot = this.XamlRoot;
+                var result = await dialog.ShowAsync();
                 if (result == ContentDialogResult.Primary)
                 {
                     isVisible = false;
@@ -211,14 +211,14 @@ namespace WelbeTix.Controls
         private async void MessageBoxRTLogout(string Title, string Content)
         {
             bool ok = false;
-            ContentDialog noWifiDialog2 = new ContentDialog()
+            ContentDialog dialog = new ContentDialog()
             {
                 Title = Title,
                 Content = Content,
                 PrimaryButtonText = "Yes"
             };
 
-            noWifiDialog2.PrimaryButtonClick += (sender, args) =>
+            dialog.PrimaryButtonClick += (sender, args) =>
             {
                 ActiveCalls.Instance.EndAllActiveCalls();
                 this.tbAccountName.Text = "";
@@ -233,12 +233,12 @@ namespace WelbeTix.Controls
                 }
             };
 
-            noWifiDialog2.SecondaryButtonText = "No";
+            dialog.SecondaryButtonText = "No";
 
-            noWifiDialog2.SecondaryButtonClick += (sender, args) => { return; };
+            dialog.SecondaryButtonClick += (sender, args) => { return; };
 
-            noWifiDialog2.XamlRoot = this.Content.XamlRoot;
-            var result = await noWifiDialog2.ShowAsync();
+            dialog.XamlRoot = this.Content.XamlRoot;
+            var result = await dialog.ShowAsync();
         }
 
         private void hbCurrentCallerId_Click(object sender, RoutedEventArgs e)
