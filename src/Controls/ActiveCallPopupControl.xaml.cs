@@ -41,12 +41,12 @@ namespace WelbeTix.Controls
                 Error = false;
                 _Call = call;
 
-                if (_Call as Voip is Voip VoipCall)
+                if (_Call is Voip VoipCall)
                 {
                     VoipCall.StateChanged += VoipCall_StateChanged;
                 }
 
-                if (_Call as Callback is Callback CallbackCall)
+                if (_Call is Callback CallbackCall)
                 {
                     CallbackCall.StateChanged += CallBackCall_StateChanged;
                 }
@@ -129,12 +129,12 @@ namespace WelbeTix.Controls
             {
                 if (Popup.IsOpen)
                 {
-                    if (_Call as Voip is Voip VoipCall)
+                    if (_Call is Voip VoipCall)
                     {
                         VoipCall.StateChanged -= VoipCall_StateChanged;
                     }
 
-                    if (_Call as Callback is Callback CallbackCall)
+                    if (_Call is Callback CallbackCall)
                     {
                         CallbackCall.StateChanged -= CallBackCall_StateChanged;
                     }
