@@ -34,13 +34,13 @@ namespace WelbeTix.Controls
             {
                 if (value == true)
                 {
-                    tbStatus.Foreground = new SolidColorBrush((Color)Application.Current.Resources[("VsnErrorTextColor")]);
-                    gStatus.Background = (Brush)Application.Current.Resources[("VsnErrorBackgroundBrush")];
+                    tbStatus.Foreground = new SolidColorBrush((Color)Application.Current.Resources["VsnErrorTextColor"]);
+                    gStatus.Background = (Brush)Application.Current.Resources["VsnErrorBackgroundBrush"];
                 }
                 else
                 {
-                    tbStatus.Foreground = new SolidColorBrush((Color)Application.Current.Resources[("VsnButtonBackgroundColor")]);
-                    gStatus.Background = (Brush)Application.Current.Resources[("VsnBackgroundBrush")];
+                    tbStatus.Foreground = new SolidColorBrush((Color)Application.Current.Resources["VsnButtonBackgroundColor"]);
+                    gStatus.Background = (Brush)Application.Current.Resources["VsnBackgroundBrush"];
                 }
             }
         }

@@ -68,13 +68,13 @@ namespace WelbeTix.Controls
             {
                 if (value == true)
                 {
-                    tbStatus.Foreground = new SolidColorBrush((Windows.UI.Color)Application.Current.Resources[("VsnErrorTextColor")]);
-                    Grid.Background = (Microsoft.UI.Xaml.Media.Brush)Application.Current.Resources[("VsnErrorBackgroundBrush")];
+                    tbStatus.Foreground = new SolidColorBrush((Windows.UI.Color)Application.Current.Resources["VsnErrorTextColor"]);
+                    Grid.Background = (Microsoft.UI.Xaml.Media.Brush)Application.Current.Resources["VsnErrorBackgroundBrush"];
                 }
                 else
                 {
-                    tbStatus.Foreground = new SolidColorBrush((Windows.UI.Color)Application.Current.Resources[("VsnButtonBackgroundColor")]);
-                    Grid.Background = (Brush)Application.Current.Resources[("VsnBackgroundBrush")];
+                    tbStatus.Foreground = new SolidColorBrush((Windows.UI.Color)Application.Current.Resources["VsnButtonBackgroundColor"]);
+                    Grid.Background = (Brush)Application.Current.Resources["VsnBackgroundBrush"];
                 }
             }
         }

@@ -283,7 +283,7 @@ namespace WelbeTix.Controls
             }
             set
             {
-                var c = _Countries.Countries.Where(x => x.IsoCode == (value)).FirstOrDefault();
+                var c = _Countries.Countries.Where(x => x.IsoCode == value).FirstOrDefault();
                 if (c != null)
                 {
                     cbCountryPrefix.SelectedItem = c;
@@ -300,7 +300,7 @@ namespace WelbeTix.Controls
             }
             set
             {
-                var c = _Countries.Countries.Where(x => x.Name == (value)).FirstOrDefault();
+                var c = _Countries.Countries.Where(x => x.Name == value).FirstOrDefault();
                 if (c != null)
                 {
                     cbCountryPrefix.SelectedItem = c;
@@ -317,7 +317,7 @@ namespace WelbeTix.Controls
             }
             set
             {
-                var c = _Countries.Countries.Where(x => x.Prefix == (value)).FirstOrDefault();
+                var c = _Countries.Countries.Where(x => x.Prefix == value).FirstOrDefault();
                 if (c != null)
                 {
                     cbCountryPrefix.SelectedItem = c;
