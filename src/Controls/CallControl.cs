@@ -360,9 +360,9 @@ namespace WelbeTix.Controls
                 {
                     if (Vsn.Vccb.vccb.state.AccountState == Vsn.Vccb.State.AccountStateEnum.Authorized)
                     {
-                        bool flag = !string.IsNullOrEmpty(tbPhoneNumber.Text);
+                        bool hasPhoneNumber = !string.IsNullOrEmpty(tbPhoneNumber.Text);
 
-                        if (flag)
+                        if (hasPhoneNumber)
                         {
                             btnVoipCall.IsEnabled = true;
                             btnCallback.IsEnabled = true;
