@@ -81,11 +81,11 @@ namespace WelbeTix.Controls
         
         private void btTheButton_PointerPressed(object sender, PointerRoutedEventArgs e)
         {
-            var tbDigit = this.Digit;
+            var digit = this.Digit;
 
             lock (vsn.ng.synchronization)
             {
-                vsn.ng.logtrace.Trace($"btTheButton_PointerPressed: {tbDigit}");
+                vsn.ng.logtrace.Trace($"btTheButton_PointerPressed: {digit}");
                 vsn.ng.timersv2.Start(1000, this, e, ref _TimerSystemReference);
             }
         }
