@@ -191,7 +191,7 @@ namespace WelbeTix.Code.AudioHardware
             {
                 vsn.ng.logtrace.TraceFunctionParameter(0, "Name", RenderDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
-                bool keyWasDefault = false;
+                bool removedWasDefault = false;
                 List<DeviceInfo> itemsToRemove = new List<DeviceInfo>();
                 foreach(DeviceInfo deviceInfo in RenderDevices)
                 {
@@ -199,7 +199,7 @@ namespace WelbeTix.Code.AudioHardware
                     {
                         itemsToRemove.Add(deviceInfo);
                         if(deviceInfo.IsDefaultCommunicationDevice)
-                            keyWasDefault = true;
+                            removedWasDefault = true;
                     }
                 }
                 foreach(DeviceInfo deviceInfo in itemsToRemove)
@@ -209,7 +209,7 @@ namespace WelbeTix.Code.AudioHardware
                         Settings.RenderDeviceId = "";
                 }
 
-                if(keyWasDefault == false)
+                if(removedWasDefault == false)
                 {
                     vsn.ng.threadpool.StartThread("RenderDevicesWatcher_DeviceRemoved", 
                     delegate()
@@ -290,7 +290,7 @@ namespace WelbeTix.Code.AudioHardware
                 vsn.ng.logtrace.TraceFunctionParameter(0, "Properties", args.Properties);
                 vsn.ng.logtrace.TraceFunctionParameter(0, "Name      ", CaptureDevices.FirstOrDefault(x => x.Id == args.Id)?.Name);
 
-                bool keyWasDefault = false;
+                bool removedWasDefault = false;
                 List<DeviceInfo> itemsToRemove = new List<DeviceInfo>();
                 foreach(DeviceInfo deviceInfo in CaptureDevices)
                 {
@@ -298,7 +298,7 @@ namespace WelbeTix.Code.AudioHardware
                     {
                         itemsToRemove.Add(deviceInfo);
                         if(deviceInfo.IsDefaultCommunicationDevice)
-                            keyWasDefault = true;
+                            removedWasDefault = true;
                     }
                 }
                 foreach(DeviceInfo deviceInfo in itemsToRemove)
@@ -308,7 +308,7 @@ namespace WelbeTix.Code.AudioHardware
                         Settings.CaptureDeviceId = "";
                 }
 
-                if(keyWasDefault == false)
+                if(removedWasDefault == false)
                 {
                     vsn.ng.threadpool.StartThread("CaptureDevicesWatcher_DeviceRemoved", 
                     delegate()
