@@ -30,11 +30,11 @@ public sealed partial class AudioDeviceSelectionControl : UserControl
     {
     }
 
-    private void rbPhoneNr_Checked(object sender, RoutedEventArgs e)
+    private void rbDevice_Checked(object sender, RoutedEventArgs e)
     {
     }
 
-    private void lbPhoneNumbers_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    private void lbDevices_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
     }
 
