@@ -387,7 +387,7 @@ namespace WelbeTix.Code
 
     public class BooleanToVisibilityConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, string val)
+        public object Convert(object value, Type targetType, object parameter, string language)
         {
             if (value != null && ((bool)value))
             {
@@ -399,7 +399,7 @@ namespace WelbeTix.Code
             }
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, string val)
+        public object ConvertBack(object value, Type targetType, object parameter, string language)
         {
             return null;
         }
@@ -407,7 +407,7 @@ namespace WelbeTix.Code
 
     public class InverseBooleanToVisibilityConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, string val)
+        public object Convert(object value, Type targetType, object parameter, string language)
         {
             if (value != null && ((bool)value))
             {
@@ -419,7 +419,7 @@ namespace WelbeTix.Code
             }
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, string val)
+        public object ConvertBack(object value, Type targetType, object parameter, string language)
         {
             return null;
         }

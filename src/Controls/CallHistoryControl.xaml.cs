@@ -181,7 +181,7 @@ namespace WelbeTix.Controls
             }
         }
 
-        public string isEmpty
+        public string EmptyText
         {
             set
             {

@@ -95,7 +95,7 @@ namespace WelbeTix.Controls
             ConversationHistory.SelectedItems.Clear();
         }
 
-        public string isEmpty
+        public string EmptyText
         {
             set
             {

@@ -193,22 +193,22 @@ namespace WelbeTix.Controls
         private void RecalculateMaxChars()
         {
             int messages;
-            int BytesLeftOver;
+            int MessagePosition;
             int MaxCharacterCount;
 
             using (FunctionEntry(0))
             {
-                Misc.SmsInfo(this.tbSMSMessage.Text, out messages, out BytesLeftOver, out MaxCharacterCount);
+                Misc.SmsInfo(this.tbSMSMessage.Text, out messages, out MessagePosition, out MaxCharacterCount);
                 if (messages == 1)
                 {
-                    this.smsCharsText.Text = string.Format("{0}/{1}", BytesLeftOver, MaxCharacterCount);
+                    this.smsCharsText.Text = string.Format("{0}/{1}", MessagePosition, MaxCharacterCount);
                 }
                 else
                 {
-                    this.smsCharsText.Text = string.Format("{0} messages, {1}/{2}", messages, BytesLeftOver, MaxCharacterCount);
+                    this.smsCharsText.Text = string.Format("{0} messages, {1}/{2}", messages, MessagePosition, MaxCharacterCount);
                 }
 
-                int diff = BytesLeftOver - Text.Length;
+                int diff = MessagePosition - Text.Length;
                 if (messages >= 4)
                 {
                     this.tbSMSMessage.MaxLength = MaxCharacterCount - diff;

@@ -55,19 +55,19 @@ namespace WelbeTix.Controls
         {
             using (var tlogfunc = CLogTrace.FunctionEntry(CErrorIds.ERROR_ID_NONE))
             {
-                var smsRec = new GuiSms();
-                smsRec.SmsId = smsRecord.SmsId;
-                smsRec.Sent = smsRecord.Sent;
-                smsRec.Status = smsRecord.Status;
-                smsRec.Text = smsRecord.Text;
-                smsRec.Failed = smsRecord.Status != 0;
-                smsRec.OtherParty = smsRecord.OtherParty;
+                var guiSms = new GuiSms();
+                guiSms.SmsId = smsRecord.SmsId;
+                guiSms.Sent = smsRecord.Sent;
+                guiSms.Status = smsRecord.Status;
+                guiSms.Text = smsRecord.Text;
+                guiSms.Failed = smsRecord.Status != 0;
+                guiSms.OtherParty = smsRecord.OtherParty;
                 if (smsRecord.Status > 0)
-                    smsRec.StatusMessage = string.Format("Cannot send message to {0}. Errorcode: [{1}]", smsRec.OtherParty, smsRec.Status);
+                    guiSms.StatusMessage = string.Format("Cannot send message to {0}. Errorcode: [{1}]", guiSms.OtherParty, guiSms.Status);
                 if (AddPositionZero)
-                    SmsHistory.Insert(0, smsRec);
+                    SmsHistory.Insert(0, guiSms);
                 else
-                    SmsHistory.Add(smsRec);
+                    SmsHistory.Add(guiSms);
             }
         }
     }

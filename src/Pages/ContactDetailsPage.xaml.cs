@@ -48,8 +48,8 @@ namespace WelbeTix.Pages
                         Record CallInfo = item.Call;
                                
                        
-                        string title = ("Remove call info from history");
-                        string msg = ("Are you sure you want to remove this call?\n");
+                        string title = "Remove call info from history";
+                        string msg = "Are you sure you want to remove this call?\n";
 
                         MessageBoxRT(title, msg, CallInfo);
                     }
@@ -273,8 +273,8 @@ namespace WelbeTix.Pages
                         return;
                     }
                  
-                    string title = ("Remove call history");
-                    string msg = ("Are you sure you want to remove all the call history?");
+                    string title = "Remove call history";
+                    string msg = "Are you sure you want to remove all the call history?";
 
                     MessageBoxRT(title, msg, null);
                 }

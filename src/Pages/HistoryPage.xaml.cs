@@ -183,11 +183,11 @@ namespace WelbeTix.Pages
             _SysRef = null;
             if (historyRecords.Count != 0)
             {
-                theCallHistoryControl.isEmpty = "";
+                theCallHistoryControl.EmptyText = "";
             }
             else
             {
-                theCallHistoryControl.isEmpty = "No call history";
+                theCallHistoryControl.EmptyText = "No call history";
             }
             theCallHistoryControl.Calls = historyRecords;
         }
@@ -224,11 +224,11 @@ namespace WelbeTix.Pages
                 _SysRefConversation = null;
                 if (historyRecords.Count!=0)
                 {
-                    theConversationHistoryControl.isEmpty = "";
+                    theConversationHistoryControl.EmptyText = "";
                 }
                 else
                 {
-                    theConversationHistoryControl.isEmpty = "No conversation history";
+                    theConversationHistoryControl.EmptyText = "No conversation history";
                 }
                 theConversationHistoryControl.Conversations = historyRecords;
             }
@@ -341,7 +341,7 @@ namespace WelbeTix.Pages
                 contact.ltPhoneNumber.Add(new ContactPhoneNumber(EPhoneNumberType.Home, item.Call.OtherParty));
                 contact.Name = item.Call.OtherParty;
             }
-            if (item.Call.CallType == (uint)ECallType.Callback)
+            if (item.Call.CallType == (int)ECallType.Callback)
             {
                 Misc.Navigate(typeof(ActiveCallBackPage), new ActiveCallBackPage.NavigationParameter
                 {
@@ -350,7 +350,7 @@ namespace WelbeTix.Pages
                     contact = contact
                 });
             }
-            else if (item.Call.CallType == (uint)ECallType.Mobile)
+            else if (item.Call.CallType == (int)ECallType.Mobile)
             {
                 Misc.Navigate(typeof(ActiveCallPage), new ActiveCallPage.NavigationParameter
                 {

@@ -97,8 +97,8 @@ namespace Dbs.History.Sms
             bool success = await Open();
             if (success)
             {
-                bool updated = await RunQuery(query, args);
-                if (updated)
+                bool deleted = await RunQuery(query, args);
+                if (deleted)
                 {
                     lock (synchronization)
                     {
@@ -148,9 +148,9 @@ namespace Dbs.History.Sms
             {
                 using (CLogTrace.FunctionEntry())
                 {
-                    string s = WelbeTix.Code.Settings.Username;
-                    s = s.Replace('*', '~');
-                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                    string username = WelbeTix.Code.Settings.Username;
+                    username = username.Replace('*', '~');
+                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                     _SQLite = new SQLiteAsyncConnection(filename, true);
                 }
             }
@@ -313,9 +313,9 @@ namespace Dbs.History.Sms
             {
                 using (CLogTrace.FunctionEntry())
                 {
-                    string s = WelbeTix.Code.Settings.Username;
-                    s = s.Replace('*', '~');
-                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                    string username = WelbeTix.Code.Settings.Username;
+                    username = username.Replace('*', '~');
+                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                     _SQLite = new SQLiteAsyncConnection(filename, true);
                 }
             }
@@ -451,12 +451,12 @@ namespace Dbs.History.Sms
 
         private async System.Threading.Tasks.Task<bool> Open()
         {
-            string s = WelbeTix.Code.Settings.Username;
-            s = s.Replace('*', '~');
+            string username = WelbeTix.Code.Settings.Username;
+            username = username.Replace('*', '~');
 
             try
             {
-                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                 _SQLite = new SQLiteAsyncConnection(filename, true);
                 if (_SQLite != null)
                 {
@@ -590,12 +590,12 @@ namespace Dbs.History.Sms
 
         private async System.Threading.Tasks.Task<bool> Open()
         {
-            string s = WelbeTix.Code.Settings.Username;
-            s = s.Replace('*', '~');
+            string username = WelbeTix.Code.Settings.Username;
+            username = username.Replace('*', '~');
 
             try
             {
-                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                 _SQLite = new SQLiteAsyncConnection(filename, true);
                 if (_SQLite != null)
                 {

@@ -118,9 +118,9 @@ namespace Dbs.Settings.SmsOtherParty
             {
                 using (CLogTrace.FunctionEntry())
                 {
-                    string s = WelbeTix.Code.Settings.Username;
-                    s = s.Replace('*', '~');
-                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                    string username = WelbeTix.Code.Settings.Username;
+                    username = username.Replace('*', '~');
+                    string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                     _SQLite = new SQLite.SQLiteAsyncConnection(filename, true);
                 }
             }
@@ -251,12 +251,12 @@ namespace Dbs.Settings.SmsOtherParty
 
         private async System.Threading.Tasks.Task<bool> Open()
         {
-            string s = WelbeTix.Code.Settings.Username;
-            s = s.Replace('*', '~');
+            string username = WelbeTix.Code.Settings.Username;
+            username = username.Replace('*', '~');
 
             try
             {
-                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                 _SQLite = new SQLite.SQLiteAsyncConnection(filename, true);
                 if (_SQLite != null)
                 {
@@ -389,12 +389,12 @@ namespace Dbs.Settings.SmsOtherParty
 
         private async System.Threading.Tasks.Task<bool> Open()
         {
-            string s = WelbeTix.Code.Settings.Username;
-            s = s.Replace('*', '~');
+            string username = WelbeTix.Code.Settings.Username;
+            username = username.Replace('*', '~');
 
             try
             {
-                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, s + ".sqlite");
+                string filename = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, username + ".sqlite");
                 _SQLite = new SQLite.SQLiteAsyncConnection(filename, true);
                 if (_SQLite != null)
                 {
