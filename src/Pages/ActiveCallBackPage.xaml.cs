@@ -166,9 +166,9 @@ namespace WelbeTix.Pages
             {
                 DisconnectSound.MediaPlayer.Play();
             }
-            catch (COMException c)
+            catch (COMException ex)
             {
-                vsn.ng.logtrace.Trace("PlayDisconnect COMException: 0x{0:X8}", c.HResult);
+                vsn.ng.logtrace.Trace("PlayDisconnect COMException: 0x{0:X8}", ex.HResult);
             }
         }
 
@@ -176,7 +176,7 @@ namespace WelbeTix.Pages
         {
             using (CLogTrace.FunctionEntry())
             {
-                // for data1.StateChanged we attach directly
+                // for cbCall.StateChanged we attach directly
                 if (cbCall != null)
                 {
                     cbCall.StateChanged += new System.EventHandler<CallbackStateChangedEventArgs>(cbCall_StateChanged);

@@ -296,13 +296,13 @@ namespace WelbeTix.Pages
         // use for debugging, Because  we cannot invoke other page
         async private void MessageBoxRT(string Title,string Content)
         {
-            var dCloseDialog = new ContentDialog() { Title = Title};
-            dCloseDialog.Content = Content;
-            dCloseDialog.XamlRoot = this.XamlRoot;  
-            var resultCloseDialog = await dCloseDialog.ShowAsync();
+            var dialog = new ContentDialog() { Title = Title};
+            dialog.Content = Content;
+            dialog.XamlRoot = this.XamlRoot;  
+            var result = await dialog.ShowAsync();
         }
 
-        void ctrlActiveCall_EndCall(object sender, EventArgs e)
+        void ActiveCallFunctionsControl_EndCallEvent(object sender, EventArgs e)
         {
             lock (vsn.ng.synchronization)
             { using (Vsn.Ng.LogTrace.CLogTrace.FunctionEntry(0))
@@ -365,7 +365,7 @@ namespace WelbeTix.Pages
             }
         }
 
-        #region "DTFM"
+        #region "DTMF"
         private void KeyPadControl_KeyClick(Object sender, String key)
         {
             lock (vsn.ng.synchronization)
@@ -395,7 +395,7 @@ namespace WelbeTix.Pages
             }
         }   
 
-        void ctrlActiveCall_Mute(object sender, ActiveCallFunctionsControl.MuteEventArgs e)
+        void ActiveCallFunctionsControl_MuteEvent(object sender, ActiveCallFunctionsControl.MuteEventArgs e)
         {
             lock (vsn.ng.synchronization)
             { using (Vsn.Ng.LogTrace.CLogTrace.FunctionEntry(0))

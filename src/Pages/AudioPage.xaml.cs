@@ -69,21 +69,21 @@ namespace WelbeTix.Pages
         {
             bool ok = false;
 
-            ContentDialog confirmationDialog = new ContentDialog
+            ContentDialog dialog = new ContentDialog
             {
                 Title = Title,
                 Content = Content
             };
 
-            confirmationDialog.PrimaryButtonText = "OK";
-            confirmationDialog.PrimaryButtonClick += (sender, args) =>
+            dialog.PrimaryButtonText = "OK";
+            dialog.PrimaryButtonClick += (sender, args) =>
             {
                 ok = true;
             };
 
-            confirmationDialog.XamlRoot = this.XamlRoot;
+            dialog.XamlRoot = this.XamlRoot;
 
-            ContentDialogResult btnResult = await confirmationDialog.ShowAsync();
+            ContentDialogResult btnResult = await dialog.ShowAsync();
 
         }
 

@@ -20,7 +20,7 @@ namespace WelbeTix.Code.AudioHardware
         public event CaptureDeviceCollectionModifiedEventHandler CaptureDeviceCollectionModified;
         public event RenderDeviceCollectionModifiedEventHandler RenderDeviceCollectionModified;
 
-        private DeviceWatcher _CapturDevicesWatcher;
+        private DeviceWatcher _CaptureDevicesWatcher;
         private DeviceWatcher _RenderDevicesWatcher;
 
         public static readonly AudioDeviceManager Instance = new AudioDeviceManager();
@@ -39,12 +39,12 @@ namespace WelbeTix.Code.AudioHardware
             using(CLogTrace.FunctionEntry(0))
             {
                 // Create DeviceWatcher instances to watch device arrival and removal events
-                _CapturDevicesWatcher = DeviceInformation.CreateWatcher(DeviceClass.AudioCapture);
-                _CapturDevicesWatcher.Added               += CaptureDevicesWatcher_DeviceAdded;
-                _CapturDevicesWatcher.Removed             += CaptureDevicesWatcher_DeviceRemoved;
-                _CapturDevicesWatcher.Updated             += CaptureDevicesWatcher_DeviceUpdated;
-                _CapturDevicesWatcher.EnumerationCompleted += CaptureDevicesWatcher_DeviceEnumerationCompleted;
-                _CapturDevicesWatcher.Start();
+                _CaptureDevicesWatcher = DeviceInformation.CreateWatcher(DeviceClass.AudioCapture);
+                _CaptureDevicesWatcher.Added               += CaptureDevicesWatcher_DeviceAdded;
+                _CaptureDevicesWatcher.Removed             += CaptureDevicesWatcher_DeviceRemoved;
+                _CaptureDevicesWatcher.Updated             += CaptureDevicesWatcher_DeviceUpdated;
+                _CaptureDevicesWatcher.EnumerationCompleted += CaptureDevicesWatcher_DeviceEnumerationCompleted;
+                _CaptureDevicesWatcher.Start();
 
                 _RenderDevicesWatcher = DeviceInformation.CreateWatcher(DeviceClass.AudioRender);
                 _RenderDevicesWatcher.Added               += RenderDevicesWatcher_DeviceAdded;
@@ -62,15 +62,15 @@ namespace WelbeTix.Code.AudioHardware
         {
             using(CLogTrace.FunctionEntry(0))
             {
-                _CapturDevicesWatcher.Added                -= CaptureDevicesWatcher_DeviceAdded;
-                _CapturDevicesWatcher.Removed              -= CaptureDevicesWatcher_DeviceRemoved;
-                _CapturDevicesWatcher.Updated              -= CaptureDevicesWatcher_DeviceUpdated;
-                _CapturDevicesWatcher.EnumerationCompleted -= CaptureDevicesWatcher_DeviceEnumerationCompleted;
+                _CaptureDevicesWatcher.Added                -= CaptureDevicesWatcher_DeviceAdded;
+                _CaptureDevicesWatcher.Removed              -= CaptureDevicesWatcher_DeviceRemoved;
+                _CaptureDevicesWatcher.Updated              -= CaptureDevicesWatcher_DeviceUpdated;
+                _CaptureDevicesWatcher.EnumerationCompleted -= CaptureDevicesWatcher_DeviceEnumerationCompleted;
                 _RenderDevicesWatcher.Added                -= RenderDevicesWatcher_DeviceAdded;
                 _RenderDevicesWatcher.Removed              -= RenderDevicesWatcher_DeviceRemoved;
                 _RenderDevicesWatcher.Updated              -= RenderDevicesWatcher_DeviceUpdated;
                 _RenderDevicesWatcher.EnumerationCompleted -= RenderDevicesWatcher_DeviceEnumerationCompleted;
-                _CapturDevicesWatcher.Stop();
+                _CaptureDevicesWatcher.Stop();
                 _RenderDevicesWatcher.Stop();
 
                 MediaDevice.DefaultAudioRenderDeviceChanged -= MediaDevice_DefaultAudioRenderDeviceChanged;
