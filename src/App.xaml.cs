@@ -276,7 +276,7 @@ namespace WelbeTix
             e.Handled = true; // the app stays up to show the apology below
             Welbetix.WriteCrashLog("App UnhandledException", e.Exception);
             CLogTrace.Instance.Trace("App_UnhandledException: {0} \n\n", e.Exception);
-            var content = new ContentDialog
+            var dialog = new ContentDialog
             {
                 Title = "Oops, the application ran into a problem",
                 Content = "We are very sorry to see this but it seems something went wrong.\n" +
@@ -292,9 +292,9 @@ namespace WelbeTix
                     CLogTrace.Instance.Trace("App_UnhandledException.ShowDialog: XamlRoot is null");
                     return;
                 }
-                content.XamlRoot = xamlRoot;
+                dialog.XamlRoot = xamlRoot;
 
-                var result = await content.ShowAsync();
+                var result = await dialog.ShowAsync();
             }
             catch (COMException comEx)
             {
@@ -557,22 +557,22 @@ namespace WelbeTix
 
         private async void MessageBoxRT_protocolStartCall(string Title, string Content, Contact contact, string NumberToDial)
         {
-            var content = new ContentDialog
+            var dialog = new ContentDialog
             {
                 Title = Title,
                 Content = Content
             };
 
-            content.PrimaryButtonText = "OK";
+            dialog.PrimaryButtonText = "OK";
             
             Boolean ok = false;
-            content.PrimaryButtonClick += delegate
+            dialog.PrimaryButtonClick += delegate
             {
                 ok = true;  
             };
 
-            content.SecondaryButtonText = "Cancel";
-            content.SecondaryButtonClick += delegate
+            dialog.SecondaryButtonText = "Cancel";
+            dialog.SecondaryButtonClick += delegate
             {
                 ok = false;
             };
@@ -587,9 +587,9 @@ namespace WelbeTix
                     CLogTrace.Instance.Trace("MessageBoxRT_protocolStartCall.ShowDialog: XamlRoot is null");
                     return;
                 }
-                content.XamlRoot = xamlRoot;
+                dialog.XamlRoot = xamlRoot;
 
-                var result = await content.ShowAsync();
+                var result = await dialog.ShowAsync();
             }
             catch (COMException comEx)
             {

@@ -52,9 +52,7 @@ namespace WelbeTix.Code
                 CryptographicKey PasswordKey = objAlgProv.CreateSymmetricKey(iKey);
                 
                 IBuffer encrypted = CryptographicEngine.Encrypt(PasswordKey, iBuff, null);
-                string strEncrypted = CryptographicBuffer.EncodeToBase64String(encrypted);
-
-                return strEncrypted;
+                return CryptographicBuffer.EncodeToBase64String(encrypted);
             }
             catch (Exception)
             {
@@ -76,9 +74,7 @@ namespace WelbeTix.Code
                 CryptographicKey PasswordKey = objAlgProv.CreateSymmetricKey(iKey);
                 
                 IBuffer decrypted = CryptographicEngine.Decrypt(PasswordKey, iBuff, null);
-                string strDecrypted = CryptographicBuffer.ConvertBinaryToString(BinaryStringEncoding.Utf8, decrypted);
-
-                return strDecrypted; 
+                return CryptographicBuffer.ConvertBinaryToString(BinaryStringEncoding.Utf8, decrypted);
             }
             catch (Exception) 
             {

@@ -12,7 +12,7 @@ namespace WelbeTix.Controls
 {
     public sealed partial class OkCancelPopupControl : UserControl
     {
-        private ContentPopupShowAsyncOperation _Action;
+        private OkCancelPopupShowAsyncOperation _Action;
         public EResult Result = EResult.Cancel;
 
         public enum EResult { Cancel, Ok };
@@ -73,7 +73,7 @@ namespace WelbeTix.Controls
             });
 
             // Return a new async operation for the caller to wait on
-            return _Action = new ContentPopupShowAsyncOperation();
+            return _Action = new OkCancelPopupShowAsyncOperation();
         }
 
         public void Close()
@@ -151,7 +151,7 @@ namespace WelbeTix.Controls
         }
 
         // Async operation these functions return
-        private class ContentPopupShowAsyncOperation : IAsyncOperation<IUICommand>
+        private class OkCancelPopupShowAsyncOperation : IAsyncOperation<IUICommand>
         {
             #region Fake Async Operation - this just does nothing really, except tell the
             // caller it's done with the help of close and cancel.
@@ -186,7 +186,7 @@ namespace WelbeTix.Controls
             public AsyncStatus Status { get; set; }
             #endregion
 
-            public ContentPopupShowAsyncOperation()
+            public OkCancelPopupShowAsyncOperation()
             {
             }
         }

@@ -241,7 +241,7 @@ namespace WelbeTix.Controls
             var result = await dialog.ShowAsync();
         }
 
-        private void hbCurrentCallerId_Click(object sender, RoutedEventArgs e)
+        private void AddCallerId_Click(object sender, RoutedEventArgs e)
         {
             lock (vsn.ng.synchronization)
             {

@@ -21,7 +21,7 @@ namespace WelbeTix.Controls
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             Refresh();
-            VersionInfo.IsChecked = Settings.ShowVersionInfoOnStartUp;
+            cbShowVersionInfoOnStartUp.IsChecked = Settings.ShowVersionInfoOnStartUp;
         }
         private async void Refresh()
         {
@@ -110,9 +110,9 @@ namespace WelbeTix.Controls
             DataContext = versionChanges;
         }
 
-        private void VersionInfo_Checked(object sender, RoutedEventArgs e)
+        private void cbShowVersionInfoOnStartUp_Click(object sender, RoutedEventArgs e)
         {
-            Settings.ShowVersionInfoOnStartUp = (bool)VersionInfo.IsChecked;
+            Settings.ShowVersionInfoOnStartUp = (bool)cbShowVersionInfoOnStartUp.IsChecked;
         }
     }
 }

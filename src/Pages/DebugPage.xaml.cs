@@ -128,7 +128,7 @@ namespace WelbeTix.Pages
             }
         }
 
-        private void cbUseTwoFactorCapabilityByPhoneNumber(object sender, RoutedEventArgs e)
+        private void cbTwoFactorByPhoneNumber_Click(object sender, RoutedEventArgs e)
         {
             vccb.account.SetTwoFactorCapabilityByPhoneNumber(cbTwoFactorByPhoneNumber.IsChecked.Value);
         }

@@ -613,7 +613,7 @@ namespace WelbeTix.Pages
             }
         }
 
-        private void _MainStackPanel_RightTapped(object sender, RightTappedRoutedEventArgs e)
+        private void Grid_RightTapped(object sender, RightTappedRoutedEventArgs e)
         {
             lock (ng.synchronization)
             {

@@ -194,8 +194,8 @@ namespace WelbeTix.Vccb.Implementation
                 if (emergencyProxies != null)
                 {
                     byte[] proxies = SerializeObject<List<VtpSettings.Proxy>>(emergencyProxies);
-                    byte[] b = Code.Misc.Encrypt(proxies);
-                    ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] = b;
+                    byte[] encrypted = Code.Misc.Encrypt(proxies);
+                    ApplicationData.Current.LocalSettings.Values["vtp emergencyproxies"] = encrypted;
                 }
             }
         }
@@ -206,9 +206,9 @@ namespace WelbeTix.Vccb.Implementation
             {
                 if (proxies != null)
                 {
-                    byte[] pp = SerializeObject<List<VtpSettings.Proxy>>(proxies);
-                    var b = Code.Misc.Encrypt(pp);
-                    ApplicationData.Current.LocalSettings.Values["vtp proxies"] = b;
+                    byte[] xml = SerializeObject<List<VtpSettings.Proxy>>(proxies);
+                    var encrypted = Code.Misc.Encrypt(xml);
+                    ApplicationData.Current.LocalSettings.Values["vtp proxies"] = encrypted;
                 }
             }
         }
@@ -234,8 +234,8 @@ namespace WelbeTix.Vccb.Implementation
                 if (dtOptions != null)
                 {
                     byte[] options = SerializeObject<Dictionary<string, string>>(dtOptions);
-                    byte[] b = Code.Misc.Encrypt(options);
-                    ApplicationData.Current.LocalSettings.Values["vtp options"] = b;
+                    byte[] encrypted = Code.Misc.Encrypt(options);
+                    ApplicationData.Current.LocalSettings.Values["vtp options"] = encrypted;
                 }
             }
         }
